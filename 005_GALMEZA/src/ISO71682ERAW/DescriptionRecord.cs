@@ -1,0 +1,25 @@
+using System.IO;
+
+namespace GALMEZA.ISO71682ERAW
+{
+	/// <summary>
+	/// Description
+	/// Dlzka = 72
+	/// </summary>
+	public class DescriptionRecord: Line, IPersistency
+	{
+		#region IPersistency Members
+
+		public override void Load(StreamReader stream, ref int currentLine)            
+		{
+			// The line is loaded as text only, with no fields parsed.
+			base.Load(stream, ref currentLine);
+		}
+
+		public override void Save(StreamWriter stream)            
+		{
+			base.Save(stream);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,33 @@
+using System.IO;
+
+namespace GALMEZA.ISO71682ERAW
+{
+	/// <summary>
+	/// RNL record.
+	/// </summary>
+    public class RNLRecord : Line, IPersistency
+    {
+        /// <summary>
+        /// Defaults to false. While it is false, Load consumes no line and Save writes nothing, so
+        /// this record must be enabled before reading any file that contains it.
+        /// </summary>
+        private bool _Enable;
+
+        public bool Enable
+        {
+            get { return _Enable; }
+            set { _Enable = value; }
+        }
+
+        public override void Load(StreamReader stream, ref int currentLine)
+        {
+            if (_Enable)
+                base.Load(stream, ref currentLine);
+        }
+        public override void Save(StreamWriter stream)
+        {
+            if (_Enable)
+                base.Save(stream);
+        }
+    }
+}
