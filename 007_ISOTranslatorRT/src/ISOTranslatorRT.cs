@@ -140,9 +140,9 @@ namespace ISOTranslatorRT
 									Console.WriteLine("");
 									Console.WriteLine("Zpracování souborů ukončeno.");
 									Console.WriteLine(" počet souborů .................. {0}", project.FileCollection.Count);
-									Console.WriteLine(" počet zpracovaných souborů ..... {0}", project.FileCollection.GetCountFor(FileItem.TranslateStatusEnum.Translated));
-									Console.WriteLine(" počet nezpracovaných ........... {0}", project.FileCollection.GetCountFor(FileItem.TranslateStatusEnum.Waiting));
-									Console.WriteLine(" počet chyb ..................... {0}", project.FileCollection.GetCountFor(FileItem.TranslateStatusEnum.Failed));
+									Console.WriteLine(" počet zpracovaných souborů ..... {0}", project.FileCollection.GetCountFor(FileItem.TranslateStatusEnum.TranslateSuccess));
+									Console.WriteLine(" počet nezpracovaných ........... {0}", project.FileCollection.GetCountFor(FileItem.TranslateStatusEnum.TranslateNone));
+									Console.WriteLine(" počet chyb ..................... {0}", project.FileCollection.GetCountFor(FileItem.TranslateStatusEnum.TranslateError));
 
 									// Exit code 0 is set even when some files failed or were not
 									// processed. Only the printed totals show those outcomes.
@@ -200,19 +200,19 @@ namespace ISOTranslatorRT
 		{
 			switch (item.TranslateStatus)
 			{
-				case FileItem.TranslateStatusEnum.Waiting:
+				case FileItem.TranslateStatusEnum.TranslateNone:
 					Console.Out.WriteLine(" -> ? (neproběhlo)");
 					break;
 
-				case FileItem.TranslateStatusEnum.InProgress:
+				case FileItem.TranslateStatusEnum.TranslateProcess:
 					Console.Out.Write(" \"{0}\"", Path.GetFileName(item.SourceFileName));
 					break;
 
-				case FileItem.TranslateStatusEnum.Translated:
+				case FileItem.TranslateStatusEnum.TranslateSuccess:
 					Console.Out.WriteLine(" -> \"{0}\" (ok)", Path.GetFileName(item.TargetFileName));
 					break;
 
-				case FileItem.TranslateStatusEnum.Failed:
+				case FileItem.TranslateStatusEnum.TranslateError:
 					Console.Out.WriteLine(" -> ? (chyba)");
 					Console.Out.WriteLine(" " + item.LogString);
 					break;

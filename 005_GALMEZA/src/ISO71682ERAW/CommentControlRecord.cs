@@ -9,6 +9,14 @@ namespace GALMEZA.ISO71682ERAW
 	public class CommentControlRecord: Line, IPersistency
 	{		
 		/// <summary>
+		/// Vytvori novy CommentControlRecord
+		/// </summary>
+		internal CommentControlRecord() :
+			base(72, new int[2, 3] {{0, 5, 2},   // Number of comment lines, 2
+									{5, 67, 3}}) // Not entry, 3
+		{
+		}
+		/// <summary>
 		/// CommentLines
 		/// </summary>
 		public int CommentLines

@@ -8,6 +8,13 @@ namespace GALMEZA.ISO71682ERAW
 	/// </summary>
 	public class DescriptionRecord: Line, IPersistency
 	{
+		/// <summary>
+		/// Vytvori novy DescriptionRecord
+		/// </summary>
+		public DescriptionRecord() :
+			base(72, new int[1, 3] {{0, 72, 0}}) // Text, 0
+		{
+		}
 		#region IPersistency Members
 
 		public override void Load(StreamReader stream, ref int currentLine)            

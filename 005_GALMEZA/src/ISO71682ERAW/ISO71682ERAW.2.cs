@@ -4,7 +4,7 @@ using System.Text;
 
 namespace GALMEZA.ISO71682ERAW
 {
-    public class ISO71682ERAW
+    public partial class ISO71682ERAW
     {
         // Nested types
         // ------------

@@ -5,7 +5,7 @@ namespace GALMEZA.ISO71682ERAW
 	/// <summary>
 	/// RNL record.
 	/// </summary>
-    public class RNLRecord : Line, IPersistency
+    public partial class RNLRecord : Line, IPersistency
     {
         /// <summary>
         /// Defaults to false. While it is false, Load consumes no line and Save writes nothing, so

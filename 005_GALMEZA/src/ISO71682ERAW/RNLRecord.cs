@@ -7,7 +7,7 @@ namespace GALMEZA.ISO71682ERAW
 	/// Replacement Name List
 	/// Dlzka 100 (5 + 4 *5)
 	/// </summary>
-	public class RNLRecord: Line, IPersistency
+	public partial class RNLRecord: Line, IPersistency
 	{
 		/// <summary>
 		/// Vytvori novy RNLRecord
@@ -111,19 +111,6 @@ namespace GALMEZA.ISO71682ERAW
 			{
 				SetValueToRecord(5, value);
 			}
-		}
-		#endregion
-		#region IPersistency Members
-
-		public override void Load(StreamReader stream, ref int currentLine)            
-		{
-			// The line is kept as raw text; the fields are read only when asked for.
-			base.Load(stream, ref currentLine);
-		}
-
-		public override void Save(StreamWriter stream)            
-		{
-			base.Save(stream);
 		}
 		#endregion
 	}

@@ -9,7 +9,7 @@ namespace GALMEZA.ISO71682ETranslator
 	/// <summary>
 	/// Summary description for OperationCollection.
 	/// </summary>
-	public class OperationCollection : IEnumerable
+	public partial class OperationCollection : IEnumerable
 	{
         /// <summary>
         /// Format template for an empty document; {0} is filled with the root element name, so the
