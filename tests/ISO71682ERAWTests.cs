@@ -15,17 +15,17 @@ namespace Tests
 			return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name);
 		}
 
-		internal static ISO71682ERAW LoadData(string name)
+		internal static ISO71682ERAW Load(string path)
 		{
 			ISO71682ERAW raw = new ISO71682ERAW();
-			raw.Load(DataFile(name));
+			raw.Load(path);
 			return raw;
 		}
 
 		[Fact]
 		public void FileReadAndWrittenBackIsUnchanged()
 		{
-			ISO71682ERAW raw = LoadData("a.iso");
+			ISO71682ERAW raw = Load(DataFile("a.iso"));
 			Assert.Equal("CHMI Praha", raw.IdentificationGroup.DataSupplierRecord.NameOfTheInstitution);
 			Assert.Equal(2, raw.CountDescription);
 			Assert.Equal(4, raw.CountDataBlock);
@@ -39,7 +39,7 @@ namespace Tests
 		[Fact]
 		public void HeaderCountsFollowAddedAndRemovedBlocks()
 		{
-			ISO71682ERAW raw = LoadData("b.iso");
+			ISO71682ERAW raw = Load(DataFile("b.iso"));
 			raw.AddDescriptionBlock("05", "PM10", "ug/m3", "beta", "3", "999", "0").Add("CZ003", "Ostrava", "-1", "+49 50.00", "+018 10.00", "200", "4");
 			DataBlock block = raw.AddDataBlock();
 			block.DataControlRecord.MeasurandCode = "05";

@@ -32,6 +32,7 @@ namespace GALMEZA.ISO71682ERAW
         public void Init()
         {
             m_CommentRecordColl.Clear();
+            m_CommentControlRecord.CommentLines = 0;
          }
         public int Count
         {
