@@ -449,13 +449,13 @@ namespace System.Text
     {
       // The two table strings must have the same length and line up character by character; the
       // constructor relies on that order.
-      int length = "áčďéěíľňóŕřšťúůýžöÁČĎÉĚÍĽŇÓŔŘŠŤÚŮÝŽÖ".Length;
+      int length = "áäčďéěíĺľňóôŕřšťúůýžöÁÄČĎÉĚÍĹĽŇÓÔŔŘŠŤÚŮÝŽÖ".Length;
       this.m_Translator = new Collections.Hashtable(length);
 
       for (int i = 0; i < length; i++) {
         // Hashtable.Add throws on a duplicate key, so each accented letter may appear only once in
         // the source string.
-        m_Translator.Add("áčďéěíľňóŕřšťúůýžöÁČĎÉĚÍĽŇÓŔŘŠŤÚŮÝŽÖ"[i], "acdeeilnorrstuuyzoACDEEILNORRSTUUYZO"[i]);
+        m_Translator.Add("áäčďéěíĺľňóôŕřšťúůýžöÁÄČĎÉĚÍĹĽŇÓÔŔŘŠŤÚŮÝŽÖ"[i], "aacdeeillnoorrstuuyzoAACDEEILLNOORRSTUUYZO"[i]);
       }
     }
 

@@ -63,7 +63,7 @@ namespace GALMEZA.Library
 
             for (int i = 0; i < bytes.Length; i++)
             {
-                Hash += string.Format("{0:X}", bytes[i]);
+                Hash += string.Format("{0:X2}", bytes[i]);
             }
 
             return Hash;

@@ -25,10 +25,9 @@ namespace GALMEZA.GAG.GAGLibrary
         }
         public GAGDbCompatibility(DataRow row, string modelField, string versionField)
         {
-            // Unlike the string constructor, values read from a row are not trimmed or
-            // upper-cased, so a lower-case model here never passes IsCompatible. A DBNull version
-            // makes Convert.ToInt32 throw.
-            _DbModelRequired = Convert.ToString(row[modelField]);
+            // Normalised like the string constructor, so IsCompatible compares like with like. A
+            // DBNull version makes Convert.ToInt32 throw.
+            _DbModelRequired = Convert.ToString(row[modelField]).Trim().ToUpper();
             _DbVersionRequired = Convert.ToInt32(row[versionField]);
         }
         public GAGDbCompatibility(string dbModelRequired, int dbVersionRequired)
