@@ -541,7 +541,7 @@ namespace C2Extenders
 			if (useAlternateBGColor)
 			{
 				// The alternate rows get a darker shade of the normal background.
-				flexGrid.Styles.Alternate.BackColor = ControlPaint.Dark(flexGrid.Styles.Normal.BackColor, 90.0f);
+				flexGrid.Styles.Alternate.BackColor = ControlPaint.Dark(flexGrid.Styles.Normal.BackColor, 0.0f);
 			}
 			flexGrid.Styles.Focus.Border.Width = 2;
 			flexGrid.Styles.Focus.Border.Color = Color.Red;

@@ -34,6 +34,8 @@ namespace GALMEZA.Forms
 		public frmAboutFormWithLicence()
 		{
 			InitializeComponent();
+			// Mono sizes a form without ControlBox and Text as captionless and keeps that Size once the caption comes.
+			this.ClientSize = new System.Drawing.Size(344, 318);
 
 			// nastaveni cesty nove helpFile, aby byly openFileNamy dlu ze Support adresare
 			try

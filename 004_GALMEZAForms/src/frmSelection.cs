@@ -76,7 +76,7 @@ namespace GALMEZA.Forms
 			this.labItemId = new System.Windows.Forms.TextBox();
 			this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
 			this.lisItemColl = new C1.Win.C1FlexGrid.C1FlexGrid();
-			this.realPosition1 = new GALMEZA.RealPosition(this.components);
+			this.realPosition1 = new GALMEZA.Forms.RealPosition(this.components);
 			this.panel1.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.lisItemColl)).BeginInit();
 			this.SuspendLayout();
