@@ -10,23 +10,17 @@ using System.Data;
 namespace C2Extenders
 {
 	/// <summary>
-	/// Static helpers for a C1FlexGrid; the private constructor keeps the class from being
-	/// instantiated.
+	/// Static helpers for a C1FlexGrid; the static class keeps them from being instantiated.
 	/// </summary>
-	public class C1FlxGridExtender
+	public static class C1FlxGridExtender
 	{
-		#region constructors
-		private C1FlxGridExtender()
-		{
-		}
-		#endregion //constructors
 
 		#region public Methods
 		/// <summary>
 		/// Clamps rowIndex into the scrollable rows: below Fixed goes to the first data row, past
 		/// the end goes to the last row. Does nothing when the grid has only fixed rows.
 		/// </summary>
-		public static void SetRowSafe(C1FlexGrid flexGrid, int rowIndex)
+		public static void SetRowSafe(this C1FlexGrid flexGrid, int rowIndex)
 		{
 			if (flexGrid.Rows.Count > flexGrid.Rows.Fixed)
 			{
@@ -68,7 +62,7 @@ namespace C2Extenders
 		/// <summary>
 		/// Returns null for a null grid or when the cursor sits on a fixed row.
 		/// </summary>
-		public static object GetCurrentUserDataSafe(C1FlexGrid flexGrid)
+		public static object GetCurrentUserDataSafe(this C1FlexGrid flexGrid)
 		{
 			if ((flexGrid != null) && (flexGrid.Row >= flexGrid.Rows.Fixed))
 			{
@@ -98,7 +92,7 @@ namespace C2Extenders
 			return resultRow;
 		}
 
-		public static void SelectAllRows(C1FlexGrid flexGrid)
+		public static void SelectAllRows(this C1FlexGrid flexGrid)
 		{
 			if ((flexGrid.Rows.Count > flexGrid.Rows.Fixed) && (flexGrid.Cols.Count > 0))
 			{

@@ -171,10 +171,10 @@ namespace ISOTranslator
 			m_TranslateStatusIcon = new Hashtable(4);
 			// The ImageMap of the 'log' column looks up each cell value in this table. Every
 			// status value written to that column needs an entry here to get an icon.
-			m_TranslateStatusIcon.Add(FileItem.TranslateStatusEnum.None, new Icon(assembly.GetManifestResourceStream("ISOTranslator.Images.TranslateNone.ico")).ToBitmap());
-			m_TranslateStatusIcon.Add(FileItem.TranslateStatusEnum.Process, new Icon(assembly.GetManifestResourceStream("ISOTranslator.Images.TranslateProcess.ico")).ToBitmap());
-			m_TranslateStatusIcon.Add(FileItem.TranslateStatusEnum.Success, new Icon(assembly.GetManifestResourceStream("ISOTranslator.Images.TranslateSuccess.ico")).ToBitmap());
-			m_TranslateStatusIcon.Add(FileItem.TranslateStatusEnum.Error, new Icon(assembly.GetManifestResourceStream("ISOTranslator.Images.TranslateError.ico")).ToBitmap());
+			m_TranslateStatusIcon.Add(FileItem.TranslateStatusEnum.TranslateNone, new Icon(assembly.GetManifestResourceStream("ISOTranslator.Images.TranslateNone.ico")).ToBitmap());
+			m_TranslateStatusIcon.Add(FileItem.TranslateStatusEnum.TranslateProcess, new Icon(assembly.GetManifestResourceStream("ISOTranslator.Images.TranslateProcess.ico")).ToBitmap());
+			m_TranslateStatusIcon.Add(FileItem.TranslateStatusEnum.TranslateSuccess, new Icon(assembly.GetManifestResourceStream("ISOTranslator.Images.TranslateSuccess.ico")).ToBitmap());
+			m_TranslateStatusIcon.Add(FileItem.TranslateStatusEnum.TranslateError, new Icon(assembly.GetManifestResourceStream("ISOTranslator.Images.TranslateError.ico")).ToBitmap());
 
 			//
 			// OperationIcon.
@@ -1199,7 +1199,7 @@ namespace ISOTranslator
 			this.Cursor = Cursors.AppStarting;
 
 			// Show AboutDialog.
-			frmAboutForm.ShowAbout();
+			frmAboutFormWithLicence.ShowAboutWithLicence();
 
 			// Old Cursor
 			this.Cursor = Cursors.Default;

@@ -231,12 +231,12 @@ namespace ISOTranslator
 
 
 		/// <summary>
-		/// The column is the caret index minus the index that the message returns for the caret's
-		/// line. Reading Handle here forces the control's handle to exist.
+		/// The column is the caret index minus the index of the first character of the caret's
+		/// line.
 		/// </summary>
 		private int GetCol(RichTextBox richTextBox)
 		{
-			return richTextBox.SelectionStart - SendMessage(richTextBox.Handle, 0xBB, -1, 0);
+			return richTextBox.SelectionStart - richTextBox.GetFirstCharIndexOfCurrentLine();
 		}
 	}
 }

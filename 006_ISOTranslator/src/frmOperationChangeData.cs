@@ -121,10 +121,10 @@ namespace ISOTranslator
 			this.texNewMeasurandUnit.Value = m_Operation.NewMeasurandUnit;
 			this.texNewMeasurandMethod.Value = m_Operation.NewMeasurandMethod;
 			// Exactly one radio matches each known mode. If no radio ends up checked, butOK_Click
-			// stores msmByNewFactorExponent.
-			this.radKeep.Checked = m_Operation.ChangeMultiplicationFactorExponentMode == OperationChangeData.ChangeMultiplicationFactorExponentModeEnum.msmKeep;
-			this.radAuto.Checked = m_Operation.ChangeMultiplicationFactorExponentMode == OperationChangeData.ChangeMultiplicationFactorExponentModeEnum.msmAuto;
-			this.radByNewMultiplicationFactorExponent.Checked = m_Operation.ChangeMultiplicationFactorExponentMode == OperationChangeData.ChangeMultiplicationFactorExponentModeEnum.msmByNewFactorExponent;
+			// stores ByNewMultiplicationFactorExponent.
+			this.radKeep.Checked = m_Operation.ChangeMultiplicationFactorExponentMode == OperationChangeData.ChangeMultiplicationFactorExponentModeEnum.Keep;
+			this.radAuto.Checked = m_Operation.ChangeMultiplicationFactorExponentMode == OperationChangeData.ChangeMultiplicationFactorExponentModeEnum.Auto;
+			this.radByNewMultiplicationFactorExponent.Checked = m_Operation.ChangeMultiplicationFactorExponentMode == OperationChangeData.ChangeMultiplicationFactorExponentModeEnum.ByNewMultiplicationFactorExponent;
 			this.texNewMultiplicationFactorExponent.Value = m_Operation.NewMultiplicationFactorExponent;
 			this.cheIsFormula.Checked = m_Operation.IsFormula;
 			this.texConstant.Value = m_Operation.Constant;
@@ -546,15 +546,15 @@ namespace ISOTranslator
 			m_Operation.NewMeasurandMethod = Convert.ToString(texNewMeasurandMethod.Value);
 			if(radKeep.Checked)
 			{
-				m_Operation.ChangeMultiplicationFactorExponentMode = OperationChangeData.ChangeMultiplicationFactorExponentModeEnum.msmKeep;
+				m_Operation.ChangeMultiplicationFactorExponentMode = OperationChangeData.ChangeMultiplicationFactorExponentModeEnum.Keep;
 			}
 			else if(radAuto.Checked)
 			{
-				m_Operation.ChangeMultiplicationFactorExponentMode = OperationChangeData.ChangeMultiplicationFactorExponentModeEnum.msmAuto;
+				m_Operation.ChangeMultiplicationFactorExponentMode = OperationChangeData.ChangeMultiplicationFactorExponentModeEnum.Auto;
 			}
 			else
 			{
-				m_Operation.ChangeMultiplicationFactorExponentMode = OperationChangeData.ChangeMultiplicationFactorExponentModeEnum.msmByNewFactorExponent;
+				m_Operation.ChangeMultiplicationFactorExponentMode = OperationChangeData.ChangeMultiplicationFactorExponentModeEnum.ByNewMultiplicationFactorExponent;
 			}
 			m_Operation.NewMultiplicationFactorExponent = Convert.ToInt32(texNewMultiplicationFactorExponent.Value);
 			m_Operation.IsFormula = cheIsFormula.Checked;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GALMEZA.ISO71682ETranslator;
-using GALMEZA.ISO71682ETranslator.DateType;
 
 namespace ISOTranslator
 {

@@ -1,0 +1,263 @@
+using System;
+using System.Drawing;
+using System.ComponentModel;
+using System.Windows.Forms;
+using GALMEZA.ISO71682ETranslator;
+
+namespace ISOTranslator
+{
+	/// <summary>
+	/// Operace pro změnu atributu 'Site code'
+	/// </summary>
+	public class frmOperationChangeSiteCode : System.Windows.Forms.Form
+	{
+		#region Class members
+		/// <summary>
+		/// Operation being edited. It is changed only in butOK_Click, so Cancel leaves it
+		/// untouched.
+		/// </summary>
+		private OperationChangeSiteCode m_Operation = null;
+		private bool m_IsNew = false;
+		private System.Windows.Forms.CheckBox cheChangeInDataGroup;
+		private System.Windows.Forms.CheckBox cheChangeInDescriptionBlock;
+		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label label3;
+		private System.Windows.Forms.Button butOK;
+		private System.Windows.Forms.Button butCancel;
+		private uscOperationEdit uscOperationEdit1;
+		private System.Windows.Forms.GroupBox groupBox1;
+		private C1.Win.C1Input.C1TextBox texOldSiteCode;
+		private C1.Win.C1Input.C1TextBox texNewSiteCode;
+		private System.ComponentModel.Container components = null;
+		#endregion
+
+		#region Constructor, Destructor
+		/// <summary>
+		/// Konstruktor třídy "frmOperationChangeSiteCode".
+		/// </summary>
+		public frmOperationChangeSiteCode()
+		{
+			InitializeComponent();
+		}
+		/// <summary>
+		/// Konstruktor třídy "frmOperationChangeSiteCode".
+		/// </summary>
+		/// <param name="operation">Editovaná operace</param>
+		/// <param name="isNew">Identifikace, zda jde o novou operaci</param>
+		internal frmOperationChangeSiteCode(OperationChangeSiteCode operation, bool isNew) : this()
+		{
+			m_Operation = operation;
+			uscOperationEdit1.OperationItem = m_Operation;
+			m_IsNew = isNew;
+			this.Text = m_Operation.Name;
+			texOldSiteCode.Value = m_Operation.OldSiteCode;
+			texNewSiteCode.Value = m_Operation.NewSiteCode;
+			cheChangeInDescriptionBlock.Checked = m_Operation.ChangeInDescriptionBlock;
+			cheChangeInDataGroup.Checked = m_Operation.ChangeInDataGroup;
+		}
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				if (components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose(disposing);
+		}
+		#endregion
+
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Grafické plátno okna
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.cheChangeInDataGroup = new System.Windows.Forms.CheckBox();
+			this.cheChangeInDescriptionBlock = new System.Windows.Forms.CheckBox();
+			this.label1 = new System.Windows.Forms.Label();
+			this.label3 = new System.Windows.Forms.Label();
+			this.butOK = new System.Windows.Forms.Button();
+			this.butCancel = new System.Windows.Forms.Button();
+			this.uscOperationEdit1 = new ISOTranslator.uscOperationEdit();
+			this.groupBox1 = new System.Windows.Forms.GroupBox();
+			this.texOldSiteCode = new C1.Win.C1Input.C1TextBox();
+			this.texNewSiteCode = new C1.Win.C1Input.C1TextBox();
+			this.groupBox1.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)(this.texOldSiteCode)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.texNewSiteCode)).BeginInit();
+			this.SuspendLayout();
+			// 
+			// cheChangeInDataGroup
+			// 
+			this.cheChangeInDataGroup.Location = new System.Drawing.Point(16, 272);
+			this.cheChangeInDataGroup.Name = "cheChangeInDataGroup";
+			this.cheChangeInDataGroup.Size = new System.Drawing.Size(208, 16);
+			this.cheChangeInDataGroup.TabIndex = 3;
+			this.cheChangeInDataGroup.Text = "Změny provést v 'D&ata group'";
+			this.cheChangeInDataGroup.CheckedChanged += new System.EventHandler(this.some_ValueChanged);
+			// 
+			// cheChangeInDescriptionBlock
+			// 
+			this.cheChangeInDescriptionBlock.Location = new System.Drawing.Point(16, 248);
+			this.cheChangeInDescriptionBlock.Name = "cheChangeInDescriptionBlock";
+			this.cheChangeInDescriptionBlock.Size = new System.Drawing.Size(208, 16);
+			this.cheChangeInDescriptionBlock.TabIndex = 2;
+			this.cheChangeInDescriptionBlock.Text = "Změny provést v '&Description group'";
+			this.cheChangeInDescriptionBlock.CheckedChanged += new System.EventHandler(this.some_ValueChanged);
+			// 
+			// label1
+			// 
+			this.label1.AutoSize = true;
+			this.label1.Location = new System.Drawing.Point(8, 53);
+			this.label1.Name = "label1";
+			this.label1.Size = new System.Drawing.Size(54, 16);
+			this.label1.TabIndex = 2;
+			this.label1.Text = "&Nový kód:";
+			// 
+			// label3
+			// 
+			this.label3.AutoSize = true;
+			this.label3.Location = new System.Drawing.Point(8, 29);
+			this.label3.Name = "label3";
+			this.label3.Size = new System.Drawing.Size(92, 16);
+			this.label3.TabIndex = 0;
+			this.label3.Text = "&Původní kód:";
+			// 
+			// butOK
+			// 
+			this.butOK.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
+			this.butOK.Enabled = false;
+			this.butOK.Location = new System.Drawing.Point(128, 301);
+			this.butOK.Name = "butOK";
+			this.butOK.Size = new System.Drawing.Size(64, 20);
+			this.butOK.TabIndex = 4;
+			this.butOK.Text = "&OK";
+			this.butOK.Click += new System.EventHandler(this.butOK_Click);
+			// 
+			// butCancel
+			// 
+			this.butCancel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
+			this.butCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.butCancel.Location = new System.Drawing.Point(200, 301);
+			this.butCancel.Name = "butCancel";
+			this.butCancel.Size = new System.Drawing.Size(64, 20);
+			this.butCancel.TabIndex = 5;
+			this.butCancel.Text = "&Storno";
+			this.butCancel.Click += new System.EventHandler(this.butCancel_Click);
+			// 
+			// uscOperationEdit1
+			// 
+			this.uscOperationEdit1.Dock = System.Windows.Forms.DockStyle.Top;
+			this.uscOperationEdit1.Location = new System.Drawing.Point(0, 0);
+			this.uscOperationEdit1.Name = "uscOperationEdit1";
+			this.uscOperationEdit1.OperationItem = null;
+			this.uscOperationEdit1.Size = new System.Drawing.Size(274, 150);
+			this.uscOperationEdit1.TabIndex = 0;
+			this.uscOperationEdit1.TabStop = false;
+			// 
+			// groupBox1
+			// 
+			this.groupBox1.Controls.Add(this.texNewSiteCode);
+			this.groupBox1.Controls.Add(this.texOldSiteCode);
+			this.groupBox1.Controls.Add(this.label3);
+			this.groupBox1.Controls.Add(this.label1);
+			this.groupBox1.Location = new System.Drawing.Point(8, 152);
+			this.groupBox1.Name = "groupBox1";
+			this.groupBox1.Size = new System.Drawing.Size(256, 80);
+			this.groupBox1.TabIndex = 1;
+			this.groupBox1.TabStop = false;
+			this.groupBox1.Text = "&Site code";
+			// 
+			// texOldSiteCode
+			// 
+			this.texOldSiteCode.EmptyAsNull = true;
+			this.texOldSiteCode.Location = new System.Drawing.Point(104, 24);
+			this.texOldSiteCode.MaxLength = 5;
+			this.texOldSiteCode.Name = "texOldSiteCode";
+			this.texOldSiteCode.NullText = "<všechny>";
+			this.texOldSiteCode.Size = new System.Drawing.Size(72, 20);
+			this.texOldSiteCode.TabIndex = 1;
+			this.texOldSiteCode.Tag = null;
+			this.texOldSiteCode.TextChanged += new System.EventHandler(this.some_ValueChanged);
+			// 
+			// texNewSiteCode
+			// 
+			this.texNewSiteCode.EmptyAsNull = true;
+			this.texNewSiteCode.Location = new System.Drawing.Point(104, 48);
+			this.texNewSiteCode.MaxLength = 5;
+			this.texNewSiteCode.Name = "texNewSiteCode";
+			this.texNewSiteCode.Size = new System.Drawing.Size(72, 20);
+			this.texNewSiteCode.TabIndex = 3;
+			this.texNewSiteCode.Tag = null;
+			this.texNewSiteCode.TextChanged += new System.EventHandler(this.some_ValueChanged);
+			// 
+			// frmOperationChangeSiteCode
+			// 
+			this.AcceptButton = this.butOK;
+			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+			this.CancelButton = this.butCancel;
+			this.ClientSize = new System.Drawing.Size(274, 328);
+			this.Controls.Add(this.groupBox1);
+			this.Controls.Add(this.cheChangeInDataGroup);
+			this.Controls.Add(this.cheChangeInDescriptionBlock);
+			this.Controls.Add(this.butOK);
+			this.Controls.Add(this.butCancel);
+			this.Controls.Add(this.uscOperationEdit1);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
+			this.Name = "frmOperationChangeSiteCode";
+			this.ShowInTaskbar = false;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.Text = "frmOperationChangeSiteCode";
+			this.Load += new System.EventHandler(this.frmOperationChangeSiteCode_Load);
+			this.groupBox1.ResumeLayout(false);
+			((System.ComponentModel.ISupportInitialize)(this.texOldSiteCode)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.texNewSiteCode)).EndInit();
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+
+		#region Event handlers
+		/// <summary>
+		/// Reakce na stisk tlačítka "butOK"
+		/// </summary>
+		private void butOK_Click(object sender, System.EventArgs e)
+		{
+			// An empty field gives null (EmptyAsNull), which Convert.ToString stores as an empty
+			// string; an empty old code stands for every site.
+			m_Operation.OldSiteCode = Convert.ToString(texOldSiteCode.Value);
+			m_Operation.NewSiteCode = Convert.ToString(texNewSiteCode.Value);
+			m_Operation.ChangeInDescriptionBlock = cheChangeInDescriptionBlock.Checked;
+			m_Operation.ChangeInDataGroup = cheChangeInDataGroup.Checked;
+			DialogResult = DialogResult.OK;
+			Close();
+		}
+		/// <summary>
+		/// Reakce na stisk tlačítka "butCancel"
+		/// </summary>
+		private void butCancel_Click(object sender, System.EventArgs e)
+		{
+			DialogResult = DialogResult.Cancel;
+			Close();
+		}
+		/// <summary>
+		/// Reakce na změnu hodnoty v kontrolním prvku okna
+		/// </summary>
+		private void some_ValueChanged(object sender, System.EventArgs e)
+		{
+			butOK.Enabled = true;
+		}
+		/// <summary>
+		/// Reakce na příchod události "frmOperationChangeSiteCode_Load"
+		/// </summary>
+		private void frmOperationChangeSiteCode_Load(object sender, System.EventArgs e)
+		{
+			// Runs after the constructor, whose assignments may already have enabled OK. A new
+			// operation can be confirmed unchanged; an existing one only after an edit.
+			butOK.Enabled = m_IsNew;
+		}
+		#endregion
+	}
+}
