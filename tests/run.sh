@@ -2,7 +2,7 @@
 # Installs what a new machine lacks, builds everything and runs the tests; ends with "N passed, N failed".
 set -eu
 cd "$(dirname "$0")/.."
-if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || [ ! -e /usr/lib/libgdiplus.so ] && [ ! -e /usr/lib/libgdiplus.so.0 ]; then
+if ! dpkg -s mono-devel libgdiplus xvfb xauth >/dev/null 2>&1; then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-devel libgdiplus xvfb xauth >/dev/null
 fi
 dotnet build ISOTranslator.slnx -nologo -v q -clp:ErrorsOnly
