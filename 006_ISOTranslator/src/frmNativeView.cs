@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using System.Runtime.InteropServices;
 
 namespace ISOTranslator
 {
@@ -22,10 +21,6 @@ namespace ISOTranslator
 		///    Required designer variable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
-		#region Native methods
-		[DllImport("User32.Dll", EntryPoint = "SendMessage")]
-		private static extern int SendMessage(IntPtr hwnd, int msg, int wParam, int lParam);
-		#endregion
 		public frmNativeView()
 		{
 			InitializeComponent();
