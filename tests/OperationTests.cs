@@ -13,6 +13,7 @@ namespace Tests
 	public class OperationTests
 	{
 		private FileItem m_Item;
+		private Func<string, string> m_EditSource;
 
 		private ISO71682ERAW Translate(params OperationItem[] steps)
 		{
@@ -22,6 +23,8 @@ namespace Tests
 			steps.CopyTo(chain, 1);
 			chain[chain.Length - 1] = new OperationSave { Prefix = "x_" };
 			string project = ISOTranslatorRTTests.SaveProject(dir, chain);
+			if (m_EditSource != null)
+				File.WriteAllText(Path.Combine(dir, "a.iso"), m_EditSource(File.ReadAllText(Path.Combine(dir, "a.iso"))));
 
 			ISO71682ETranslator translator = new ISO71682ETranslator();
 			translator.OperationCollection.Load(project);
@@ -76,6 +79,19 @@ namespace Tests
 			Assert.Equal("mg/m3", raw.GetDescriptionBlock(0).MeasurandRecord.MeasurandUnit.Trim());
 			Assert.Equal("Pulsed UV", raw.GetDescriptionBlock(0).MeasurandRecord.MeasurmendMethod.Trim());
 			Assert.Equal("ug/m3", raw.GetDescriptionBlock(1).MeasurandRecord.MeasurandUnit.Trim());
+		}
+
+		[Fact]
+		public void ChangeDataKeepsValuesAtANegativeExponentAndTruncatesAFormulaResultTowardZero()
+		{
+			m_EditSource = text => text.Replace("   1   0   14", "   1  -2   14").Replace("B   10U   11U   12", "B   29U   58U  -29");
+			ISO71682ERAW raw = Translate(new OperationChangeData { MeasurandCode = "01", NewMeasurandUnit = "mg/m3",
+				ChangeMultiplicationFactorExponentMode = OperationChangeData.ChangeMultiplicationFactorExponentModeEnum.Keep });
+			Assert.Equal(new[] { "B29", "U58", "U-29" }, new[] { Cell(raw, 0, 0), Cell(raw, 0, 1), Cell(raw, 0, 2) });
+
+			raw = Translate(new OperationChangeData { MeasurandCode = "01", IsFormula = true, Constant = 0.00999,
+				ChangeMultiplicationFactorExponentMode = OperationChangeData.ChangeMultiplicationFactorExponentModeEnum.Keep });
+			Assert.Equal(new[] { "B29", "U58", "U-28" }, new[] { Cell(raw, 0, 0), Cell(raw, 0, 1), Cell(raw, 0, 2) });
 		}
 
 		[Fact]

@@ -218,9 +218,10 @@ namespace GALMEZA.ISO71682ESafe
 		/// <returns>Ak je value vacsie ako integer vrati -1</returns>
 		public static int CodeByMultiplicationFactorExponent(double value, int multiplicationFactorExponent)
 		{
-			// The magnitude is rounded down toward zero before scaling, so -12.39 with exponent -1
-			// gives -123; a result beyond the Int32 range throws OverflowException.
-			return System.Convert.ToInt32(Math.Sign(value) * Math.Floor(Math.Abs(value) * Math.Pow(10, -multiplicationFactorExponent)));
+			// The scaled magnitude is rounded down toward zero, so -12.39 with exponent -1 gives
+			// -123; it is first rounded to six decimals, so that 0.29 with exponent -2 (28.999...
+			// in binary) gives 29 again. A result beyond the Int32 range throws OverflowException.
+			return System.Convert.ToInt32(Math.Sign(value) * Math.Floor(Math.Round(Math.Abs(value) * Math.Pow(10, -multiplicationFactorExponent), 6)));
 		}
 		/// <summary>
 		/// Vrati skutocnu hodnotu reprezentovanu value a multiplicationFactorExponent
