@@ -178,6 +178,14 @@ namespace Tests
 
 		T Open<T>() { return Application.OpenForms.OfType<T>().Last(); }
 
+		// Picks a row of a list as a mouse click on it does.
+		void Pick(C1FlexGrid grid, int row)
+		{
+			System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(1, row - grid.Rows.Fixed, false);
+			MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0);
+			Do(() => { Call(grid, "OnMouseDown", click); Call(grid, "OnMouseUp", click); });
+		}
+
 		[Fact]
 		public void MainWindow_HasMenusListsStatusBarAndTheTenOperations()
 		{
@@ -306,12 +314,12 @@ namespace Tests
 			AddOperation<OperationChangeComment>(OK);
 			AddOperation<OperationOpen>();
 			Func<string, bool> on = name => Cmd(name).Enabled;
-			Chain.Select(1, 0);
-			Assert.Equal(new[] { false, false, true, true }, new[] { on("ModulEdit"), on("ModulMoveUp"), on("ModulMoveDown"), on("ModulSelectAll") });
-			Chain.Select(2, 0);
+			Pick(Chain, 2);
 			Assert.Equal(new[] { true, true, true }, new[] { on("ModulEdit"), on("ModulMoveUp"), on("ModulMoveDown") });
-			Chain.Select(3, 0);
-			Assert.False(on("ModulMoveDown"));
+			Pick(Chain, 1);
+			Assert.Equal(new[] { false, false, true, true }, new[] { on("ModulEdit"), on("ModulMoveUp"), on("ModulMoveDown"), on("ModulSelectAll") });
+			Pick(Chain, 3);
+			Assert.Equal(new[] { true, false }, new[] { on("ModulMoveUp"), on("ModulMoveDown") });
 			Assert.False(on("TranslateAll") || on("ISOSelectAll"));
 			AddFiles(m_Dir, Copy("a.iso", "a.iso"));
 			Assert.True(on("TranslateAll") && on("ISORemove") && on("ISOViewNative"));
@@ -348,7 +356,7 @@ namespace Tests
 			Assert.True(File.Exists(Path.Combine(target, "t_b.iso")));
 			Assert.Equal("Připraveno.", ((StatusBar)Get(m_Form, "staBar")).Text);
 
-			Files.Select(1, 1);
+			Pick(Files, 1);
 			Press("ISOViewNative");
 			Assert.Contains("CZ001", ((RichTextBox)Get(Open<frmNativeView>(), "texFile")).Text);
 			Press("TargetViewNative");

@@ -295,7 +295,7 @@ namespace C1.Win.C1FlexGrid
 		readonly ColumnCollection m_Cols;
 		readonly CellStyleCollection m_Styles;
 		int m_Row = -1, m_Col = -1, m_RowSel = -1, m_ColSel = -1, m_Suspend;
-		bool m_Redraw = true, m_Syncing, m_Edited, m_ExtendLastCol;
+		bool m_Redraw = true, m_Syncing, m_Edited, m_ExtendLastCol, m_Raising;
 		SelectionModeEnum m_SelectionMode;
 		Util.BaseControls.BorderStyleEnum m_BorderStyle = Util.BaseControls.BorderStyleEnum.Fixed3D;
 		object m_DataSource;
@@ -522,7 +522,8 @@ namespace C1.Win.C1FlexGrid
 		}
 
 		/// <summary>Moves the cursor (row, col) and the selection's far corner, shows them on the
-		/// DataGridView and raises AfterRowColChange when the cursor moved.</summary>
+		/// DataGridView and raises AfterRowColChange when the cursor moved; after a move the user
+		/// made, once the DataGridView has settled its selection.</summary>
 		void SetCursor(int row, int col, int rowSel, int colSel, bool show)
 		{
 			CellRange old = Selection;
@@ -539,7 +540,13 @@ namespace C1.Win.C1FlexGrid
 			}
 			if ((old.r1 != m_Row || old.c1 != m_Col) && AfterRowColChange != null)
 			{
-				AfterRowColChange(this, new RangeEventArgs(old, Selection));
+				if (show || !IsHandleCreated) AfterRowColChange(this, new RangeEventArgs(old, Selection));
+				else if (!m_Raising)
+				{
+					// A click selects the new row before it deselects the old one.
+					m_Raising = true;
+					BeginInvoke((MethodInvoker)delegate { m_Raising = false; AfterRowColChange(this, new RangeEventArgs(old, Selection)); });
+				}
 			}
 			Invalidate();
 		}
