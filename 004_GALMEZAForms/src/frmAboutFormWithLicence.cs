@@ -168,7 +168,7 @@ namespace GALMEZA.Forms
 			this.labProductName.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(238)));
 			this.labProductName.Location = new System.Drawing.Point(104, 8);
 			this.labProductName.Name = "labProductName";
-			this.labProductName.Size = new System.Drawing.Size(224, 13);
+			this.labProductName.Size = new System.Drawing.Size(224, 16);
 			this.labProductName.TabIndex = 20;
 			this.labProductName.Text = "<Product Name>";
 			// 

@@ -90,7 +90,6 @@ namespace ISOTranslator
 			this.numCountOfDigit.Name = "numCountOfDigit";
 			this.numCountOfDigit.Size = new System.Drawing.Size(96, 20);
 			this.numCountOfDigit.TabIndex = 3;
-			this.numCountOfDigit.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.numCountOfDigit.Value = new decimal(new int[] {5, 0, 0, 0});
 			this.numCountOfDigit.ValueChanged += new System.EventHandler(this.some_ValueChanged);
 			// 
@@ -136,7 +135,7 @@ namespace ISOTranslator
 			this.butClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.butClose.Location = new System.Drawing.Point(160, 120);
 			this.butClose.Name = "butClose";
-			this.butClose.Size = new System.Drawing.Size(64, 20);
+			this.butClose.Size = new System.Drawing.Size(64, 23);
 			this.butClose.TabIndex = 8;
 			this.butClose.Text = "&Zavřít";
 			// 

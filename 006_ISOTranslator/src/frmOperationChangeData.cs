@@ -227,7 +227,7 @@ namespace ISOTranslator
 			this.butOK.Enabled = false;
 			this.butOK.Location = new System.Drawing.Point(148, 502);
 			this.butOK.Name = "butOK";
-			this.butOK.Size = new System.Drawing.Size(64, 20);
+			this.butOK.Size = new System.Drawing.Size(64, 23);
 			this.butOK.TabIndex = 3;
 			this.butOK.Text = "&OK";
 			this.butOK.Click += new System.EventHandler(this.butOK_Click);
@@ -238,7 +238,7 @@ namespace ISOTranslator
 			this.butCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.butCancel.Location = new System.Drawing.Point(220, 502);
 			this.butCancel.Name = "butCancel";
-			this.butCancel.Size = new System.Drawing.Size(64, 20);
+			this.butCancel.Size = new System.Drawing.Size(64, 23);
 			this.butCancel.TabIndex = 4;
 			this.butCancel.Text = "&Storno";
 			// 
@@ -328,7 +328,7 @@ namespace ISOTranslator
 			// 
 			this.butTest.Location = new System.Drawing.Point(208, 133);
 			this.butTest.Name = "butTest";
-			this.butTest.Size = new System.Drawing.Size(56, 20);
+			this.butTest.Size = new System.Drawing.Size(56, 23);
 			this.butTest.TabIndex = 9;
 			this.butTest.Text = "&Test…";
 			this.butTest.Click += new System.EventHandler(this.butTest_Click);

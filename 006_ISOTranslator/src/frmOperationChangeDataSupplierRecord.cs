@@ -116,7 +116,7 @@ namespace ISOTranslator
 			this.butOK.Enabled = false;
 			this.butOK.Location = new System.Drawing.Point(264, 240);
 			this.butOK.Name = "butOK";
-			this.butOK.Size = new System.Drawing.Size(64, 20);
+			this.butOK.Size = new System.Drawing.Size(64, 23);
 			this.butOK.TabIndex = 8;
 			this.butOK.Text = "&OK";
 			this.butOK.Click += new System.EventHandler(this.butOK_Click);
@@ -127,7 +127,7 @@ namespace ISOTranslator
 			this.butCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.butCancel.Location = new System.Drawing.Point(336, 240);
 			this.butCancel.Name = "butCancel";
-			this.butCancel.Size = new System.Drawing.Size(64, 20);
+			this.butCancel.Size = new System.Drawing.Size(64, 23);
 			this.butCancel.TabIndex = 9;
 			this.butCancel.Text = "&Storno";
 			this.butCancel.Click += new System.EventHandler(this.butCancel_Click);

@@ -171,7 +171,7 @@ namespace ISOTranslator
 			this.butOK.Enabled = false;
 			this.butOK.Location = new System.Drawing.Point(147, 494);
 			this.butOK.Name = "butOK";
-			this.butOK.Size = new System.Drawing.Size(64, 20);
+			this.butOK.Size = new System.Drawing.Size(64, 23);
 			this.butOK.TabIndex = 3;
 			this.butOK.Text = "&OK";
 			this.butOK.Click += new System.EventHandler(this.butOK_Click);
@@ -182,7 +182,7 @@ namespace ISOTranslator
 			this.butCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.butCancel.Location = new System.Drawing.Point(219, 494);
 			this.butCancel.Name = "butCancel";
-			this.butCancel.Size = new System.Drawing.Size(64, 20);
+			this.butCancel.Size = new System.Drawing.Size(64, 23);
 			this.butCancel.TabIndex = 4;
 			this.butCancel.Text = "&Storno";
 			this.butCancel.Click += new System.EventHandler(this.butCancel_Click);

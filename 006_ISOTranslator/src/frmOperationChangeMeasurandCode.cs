@@ -131,7 +131,7 @@ namespace ISOTranslator
 			this.butOK.Enabled = false;
 			this.butOK.Location = new System.Drawing.Point(128, 301);
 			this.butOK.Name = "butOK";
-			this.butOK.Size = new System.Drawing.Size(64, 20);
+			this.butOK.Size = new System.Drawing.Size(64, 23);
 			this.butOK.TabIndex = 4;
 			this.butOK.Text = "&OK";
 			this.butOK.Click += new System.EventHandler(this.butOK_Click);
@@ -142,7 +142,7 @@ namespace ISOTranslator
 			this.butCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.butCancel.Location = new System.Drawing.Point(200, 301);
 			this.butCancel.Name = "butCancel";
-			this.butCancel.Size = new System.Drawing.Size(64, 20);
+			this.butCancel.Size = new System.Drawing.Size(64, 23);
 			this.butCancel.TabIndex = 5;
 			this.butCancel.Text = "&Storno";
 			this.butCancel.Click += new System.EventHandler(this.butCancel_Click);

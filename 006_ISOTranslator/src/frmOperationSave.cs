@@ -106,7 +106,7 @@ namespace ISOTranslator
 			// 
 			this.butBrowse.Location = new System.Drawing.Point(236, 176);
 			this.butBrowse.Name = "butBrowse";
-			this.butBrowse.Size = new System.Drawing.Size(28, 20);
+			this.butBrowse.Size = new System.Drawing.Size(28, 23);
 			this.butBrowse.TabIndex = 3;
 			this.butBrowse.Text = "…";
 			this.butBrowse.Click += new System.EventHandler(this.butBrowse_Click);
@@ -157,7 +157,7 @@ namespace ISOTranslator
 			this.butOK.Enabled = false;
 			this.butOK.Location = new System.Drawing.Point(128, 269);
 			this.butOK.Name = "butOK";
-			this.butOK.Size = new System.Drawing.Size(64, 20);
+			this.butOK.Size = new System.Drawing.Size(64, 23);
 			this.butOK.TabIndex = 8;
 			this.butOK.Text = "&OK";
 			this.butOK.Click += new System.EventHandler(this.butOK_Click);
@@ -168,7 +168,7 @@ namespace ISOTranslator
 			this.butCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.butCancel.Location = new System.Drawing.Point(200, 269);
 			this.butCancel.Name = "butCancel";
-			this.butCancel.Size = new System.Drawing.Size(64, 20);
+			this.butCancel.Size = new System.Drawing.Size(64, 23);
 			this.butCancel.TabIndex = 9;
 			this.butCancel.Text = "&Storno";
 			this.butCancel.Click += new System.EventHandler(this.butCancel_Click);

@@ -75,7 +75,7 @@ namespace ISOTranslator
 			this.butClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.butClose.Location = new System.Drawing.Point(379, 309);
 			this.butClose.Name = "butClose";
-			this.butClose.Size = new System.Drawing.Size(80, 20);
+			this.butClose.Size = new System.Drawing.Size(80, 23);
 			this.butClose.TabIndex = 1;
 			this.butClose.Text = "&Zavřít";
 			this.butClose.Click += new System.EventHandler(this.butClose_Click);
@@ -85,7 +85,7 @@ namespace ISOTranslator
 			this.butSave.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.butSave.Location = new System.Drawing.Point(299, 309);
 			this.butSave.Name = "butSave";
-			this.butSave.Size = new System.Drawing.Size(72, 20);
+			this.butSave.Size = new System.Drawing.Size(72, 23);
 			this.butSave.TabIndex = 2;
 			this.butSave.Text = "&Uložit…";
 			this.butSave.Click += new System.EventHandler(this.butSave_Click);
