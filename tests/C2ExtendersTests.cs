@@ -106,6 +106,8 @@ namespace Tests
 			C1FlxGridExtender.SelectAllRows(grid);
 			Assert.Equal(new[] { 1, 3, 0, 2 }, new[] { grid.Selection.TopRow, grid.Selection.BottomRow, grid.Selection.LeftCol, grid.Selection.RightCol });
 			Assert.Equal(3, C1FlxGridExtender.GetSelectedRows(grid).Count);
+			grid.Select(3, 0, 2, 2, true);
+			Assert.Equal(new object[] { "a2", "a3" }, C1FlxGridExtender.GetSelectedRows(grid).ConvertAll(r => r.UserData));
 
 			grid.SelectionMode = SelectionModeEnum.ListBox;
 			grid.Select(1, 0);

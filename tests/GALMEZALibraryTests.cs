@@ -47,6 +47,11 @@ namespace Tests
 			Assert.Equal(1, wakeUps);
 			Assert.Equal(DateTime.Now.Date.AddHours(DateTime.Now.Hour), woken);
 			Assert.True(checks > 2);
+
+			timer = new CMinutesSynchroTimer(null, 50, "0");
+			timer.OnWakeUp += (s, e, t) => timer.Stop();
+			timer.Start();
+			Assert.False(timer.Enabled);
 		}
 
 		[Fact]
@@ -67,7 +72,7 @@ namespace Tests
 		[Fact]
 		public void IdentFormater_PadsFieldAndRounds_RejectsBadFormat()
 		{
-			Assert.Equal("[    3.14][   42][    8][abc]", string.Format(IdentFormater.InvariantFormater, "[{0:8:2}][{1:5}][{2:5:0}][{3}]", Math.PI, 42, 7.6, "abc"));
+			Assert.Equal("[    3.14][   42][    8][abc][]", string.Format(IdentFormater.InvariantFormater, "[{0:8:2}][{1:5}][{2:5:0}][{3}][{4}]", Math.PI, 42, 7.6, "abc", null));
 			Assert.Equal("3,5", string.Format(IdentFormater.GetGlobalizationFormater(new CultureInfo("cs-CZ").NumberFormat), "{0:1:1}", 3.5));
 			Assert.Throws<FormatException>(() => string.Format(IdentFormater.InvariantFormater, "{0:8:x}", 1.0));
 		}
@@ -135,6 +140,9 @@ namespace Tests
 			File.WriteAllText(file, "Řeřicha Ďábel", nocz);
 			Assert.Equal("Rericha Dabel", File.ReadAllText(file, Encoding.ASCII));
 			File.Delete(file);
+			char[] chars = "Řeka".ToCharArray();
+			nocz.GetBytes(chars, 0, chars.Length, new byte[4], 0);
+			Assert.Equal("Řeka", new string(chars));
 		}
 
 		[Fact]

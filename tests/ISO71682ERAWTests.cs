@@ -66,6 +66,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ShortLinesReadAndSetEveryFieldAndTheRNLRecordHoldsItsSixFields()
+		{
+			Line line = new Line(10, new int[,] { { 0, 3, 2 }, { 3, 3, 1 }, { 6, 4, 2 } });
+			line.Text = "  1";
+			Assert.Equal(string.Empty, line.GetValueFromRecord(2));
+			line.SetValueToRecord(2, "7");
+			line.SetValueToRecord(1, "AB");
+			Assert.Equal("  1AB    7", line.Text);
+			Assert.Equal(30, new ISO71682ERAW().IdentificationGroup.RNLRecord.Text.Length);
+		}
+
+		[Fact]
 		public void WrongCountFailsWithTheLineNumberAndLeavesNothingLoaded()
 		{
 			string[] lines = File.ReadAllLines(DataFile("a.iso"));

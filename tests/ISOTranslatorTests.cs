@@ -281,6 +281,12 @@ namespace Tests
 			Assert.IsType<OperationChangeSiteCode>(Chain.Rows[12].UserData);
 			Press("ModulRemove");
 			Assert.Equal(12, Chain.Rows.Count);
+			OperationCollection chain = new OperationCollection();
+			OperationItem first = new OperationOpen(), second = new OperationSave();
+			chain.Add(first);
+			chain.Add(second);
+			Assert.True(chain.MoveUp(second) && chain.FirstOperation == second);
+			Assert.False(chain.Move(new OperationOpen(), false));
 			Press("ModulSelectAll");
 			Press("ModulRemove", Reply(DialogResult.Yes));
 			Assert.Equal(1, Chain.Rows.Count);
@@ -298,12 +304,19 @@ namespace Tests
 					((NumericUpDown)Get(calc, "numCountOfDigit")).Value = 2;
 					exponent = ((TextBox)Get(calc, "texExponent")).Text;
 					code = ((TextBox)Get(calc, "texCode")).Text;
+					((TextBox)Get(calc, "texValue")).Text = "0.455";
+					((NumericUpDown)Get(calc, "numCountOfDigit")).Value = 5;
+					exponent += " " + ((TextBox)Get(calc, "texExponent")).Text;
+					code += " " + ((TextBox)Get(calc, "texCode")).Text;
 					calc.Close();
 				});
 				((Button)Get(f, "butTest")).PerformClick();
+				Control qualifiers = (Control)Get(f, "texDataQualifiers");
+				qualifiers.ContextMenuStrip.Items[1].PerformClick();
+				code += " " + qualifiers.Text;
 				f.DialogResult = DialogResult.Cancel;
 			});
-			Assert.Equal(new[] { "2", "12" }, new[] { exponent, code });
+			Assert.Equal(new[] { "2 -4", "12 4550 UB" }, new[] { exponent, code });
 			Assert.Equal(1, Chain.Rows.Count);
 		}
 

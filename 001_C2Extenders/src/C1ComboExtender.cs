@@ -114,8 +114,11 @@ namespace C2Extenders {
             }
 
             #region 用户体验设置
-            // Handlers are added on every call, so calling ShowData twice on one combo attaches
-            // them again.
+            // Handlers of an earlier call are removed first, so calling ShowData twice on one combo
+            // does not attach them again.
+            combo.GotFocus -= new EventHandler(combo_GotFocus);
+            combo.KeyDown -= new KeyEventHandler(combo_KeyDown);
+            combo.KeyDown -= new KeyEventHandler(combo_KeyDownApps);
             if (userFriendly)
             {
                 // 下面两个设置，如果用户只用Combo读取数据的话，可以大大提高使用速度

@@ -502,8 +502,8 @@ namespace C2Extenders
 			else
 			{
 				CellRange cellRange = new CellRange();
-				cellRange.r1 = flexGrid.Selection.r1;
-				cellRange.r2 = flexGrid.Selection.r2;
+				cellRange.r1 = flexGrid.Selection.TopRow;
+				cellRange.r2 = flexGrid.Selection.BottomRow;
 				for (int row = cellRange.r1; row <= cellRange.r2; row++)
 				{
 					rowList.Add(flexGrid.Rows[row]);

@@ -40,6 +40,12 @@ namespace GALMEZA.Library
     /// </summary>
     private DateTime m_LastTime = DateTime.MinValue;
 
+    /// <summary>
+    /// Set by Start and cleared by Stop; the timer is disabled while a check runs, so this tells
+    /// whether the check may restart it.
+    /// </summary>
+    private volatile bool m_Running;
+
 
 
 
@@ -210,11 +216,13 @@ namespace GALMEZA.Library
     /// </summary>
     public void Start()
     {
-      if (!m_Timer.Enabled) {
+      if (!m_Running) {
+        m_Running = true;
         // event first time 
         Timer_Elapsed(m_Timer, null);
 
-        m_Timer.Start();
+        if (m_Running)
+          m_Timer.Start();
 
         if (OnStart != null) {
           // OnStart runs after the first check, so a wake-up for the current minute can come
@@ -229,7 +237,8 @@ namespace GALMEZA.Library
     /// </summary>
     public void Stop()
     {
-      if (m_Timer.Enabled) {
+      if (m_Running) {
+        m_Running = false;
         m_Timer.Stop();
         if (OnStop != null) {
           OnStop.Invoke(this, DateTime.Now);
@@ -242,7 +251,7 @@ namespace GALMEZA.Library
     /// </summary>
     public void Reset()
     {
-      if (m_Timer.Enabled) {
+      if (m_Running) {
         // Stop raises OnStop before OnReset.
         this.Stop();
       }
@@ -392,14 +401,17 @@ namespace GALMEZA.Library
           }
         }
 
-        m_TimePlan = new int[collection.Count];
+        // The plan is built and sorted aside, so a check running meanwhile sees the old or the
+        // new plan, never a part-filled one.
+        int[] timePlan = new int[collection.Count];
         int i2 = 0;
         foreach (int minText in collection) {
-          m_TimePlan[i2++] = minText;
+          timePlan[i2++] = minText;
         }
 
         // The ascending order is what NextTime depends on.
-        Array.Sort(m_TimePlan);
+        Array.Sort(timePlan);
+        m_TimePlan = timePlan;
 
         if (OnChangeSetting != null) {
           OnChangeSetting.Invoke(this);
@@ -478,9 +490,10 @@ namespace GALMEZA.Library
           OnCheckingTime.Invoke(this, e);
         }
       }
-      // A restart is needed because AutoReset is false. When this runs from Start, the later
-      // m_Timer.Start has no further effect.
-      m_Timer.Start();
+      // A restart is needed because AutoReset is false, unless a handler or another thread has
+      // called Stop. When this runs from Start, the later m_Timer.Start has no further effect.
+      if (m_Running)
+        m_Timer.Start();
     }
     #endregion
   }

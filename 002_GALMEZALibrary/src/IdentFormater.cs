@@ -52,7 +52,7 @@ namespace GALMEZA.Library
             var number = arg as IFormattable;
             if (number == null)
             {
-                rc = arg.ToString();
+                rc = (arg == null) ? string.Empty : arg.ToString();
             }
             else
             {

@@ -78,7 +78,10 @@ namespace GALMEZA.Library
             gr.DrawImage(image, x, y, width, height);
 
             gr.Flush();
-            return Icon.FromHandle(bm.GetHicon());
+            gr.Dispose();
+            Icon icon = Icon.FromHandle(bm.GetHicon());
+            bm.Dispose();
+            return icon;
         }
     }
 }

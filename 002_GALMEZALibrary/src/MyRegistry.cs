@@ -26,6 +26,7 @@ namespace GALMEZA.Library
                 rk.SetValue("DbSchema", pDbSchema);
                 rk.SetValue("TablePrefix", pTablePrefix);
             }
+            rk.Close();
         }
 
         public static void SaveConnectionSetting(string pDSN, string pUserName, string pUserPassword, string pDbSchema,
@@ -44,6 +45,7 @@ namespace GALMEZA.Library
                 rk.SetValue("UserName", pUserName);
                 rk.SetValue("UserPassword", SimpleCrypto.String2Des(Environment.UserName, pUserPassword));
             }
+            rk.Close();
         }
 
         public static void LoadConnectionSetting(ref string pDSN, ref string pUserName, ref string pUserPassword, ref string pDbSchema,
@@ -65,6 +67,7 @@ namespace GALMEZA.Library
             catch
             {
             }
+            rk.Close();
         }
 
         public static void LoadConnectionSetting(ref string pDSN, ref string pUserName, ref string pUserPassword, ref string pDbSchema,
@@ -91,6 +94,7 @@ namespace GALMEZA.Library
             catch
             {
             }
+            rk.Close();
         }
 
         public static RegistryKey UserAppDataRegistry
@@ -101,6 +105,9 @@ namespace GALMEZA.Library
                 RegistryKey rkCompany = rkApp.CreateSubKey(MyAssembly.GetAssemblyCompany());
                 RegistryKey rkProduct = rkCompany.CreateSubKey(MyAssembly.GetAssemblyConfiguration());
                 RegistryKey rkVersion = rkProduct.CreateSubKey(MyAssembly.GetAssemblyVersion("{0}.{1}.x.x"));
+                rkApp.Close();
+                rkCompany.Close();
+                rkProduct.Close();
                 return rkVersion;
             }
         }

@@ -328,8 +328,8 @@ namespace System.Text
       // One byte per character matches plain ASCII, where every character becomes exactly one
       // byte.
       byte[] buffer = new byte[text.Length];
-      // The encoder writes the mapped letters back into this char array copy, so the caller's
-      // string is not changed.
+      // The encoder maps the letters in a copy of its own, so the caller's string is not
+      // changed.
       encoder.GetBytes(text.ToCharArray(), 0, buffer.Length, buffer, 0, true);
       // Characters that are not in the table and not ASCII come out as ASCII's replacement
       // character '?'.
@@ -378,8 +378,7 @@ namespace System.Text
     /// </summary>
     public override int GetBytes(string s, int charIndex, int charCount, byte[] bytes, int byteIndex)
     {
-      // ToCharArray makes a copy, so the in-place mapping by the encoder does not touch the
-      // string.
+      // ToCharArray makes a copy of the string's characters for the encoder.
       return GetBytes(s.ToCharArray(), charIndex, charCount, bytes, byteIndex);
     }
 
@@ -388,8 +387,7 @@ namespace System.Text
     /// </summary>
     public override int GetBytes(char[] chars, int charIndex, int charCount, byte[] bytes, int byteIndex)
     {
-      // The caller's char array is changed in place: accented letters are replaced before
-      // encoding.
+      // The caller's char array is not changed: the encoder replaces accented letters in a copy.
       return m_Encoder.GetBytes(chars, charIndex, charCount, bytes, byteIndex, true);
     }
 
@@ -498,12 +496,13 @@ namespace System.Text
     public override Int32 GetBytes(Char[] chars, Int32 charIndex, Int32 charCount, Byte[] bytes, Int32 byteIndex, Boolean flush)
     {
       int stop = charIndex + charCount - 1;
+      chars = (char[])chars.Clone();
       for (int i = charIndex; i <= stop; i++) {
         char character = chars[i];
         // All keys are at or above 'Á' (U+00C1), so this check skips the table lookup for plain
         // ASCII characters.
         if (character >= 'Á' && this.m_Translator.ContainsKey(character)) {
-          // The input array is changed in place before it is handed to the inner ASCII encoder.
+          // The copy of the input array is changed before it is handed to the inner ASCII encoder.
           chars[i] = (char)m_Translator[character];
         } //if
       } //for

@@ -116,6 +116,7 @@ namespace GALMEZA.Library
       for (int i = 0; i < count; i++) {
         regKey.SetValue(string.Format(keyItem, i), this[i]);
       }
+      regKey.Close();
     }
 
 
@@ -142,6 +143,7 @@ namespace GALMEZA.Library
       }
       catch (Exception) {
       }
+      regKey.Close();
     }
     #endregion
 

@@ -414,6 +414,7 @@ namespace GALMEZA.Forms
 		{
 			frmAboutFormWithLicence frm = new frmAboutFormWithLicence();
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 
 		/// <summary>
@@ -433,6 +434,7 @@ namespace GALMEZA.Forms
 				frm.Licence = licence;
 			
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 		#endregion
 

@@ -282,7 +282,9 @@ namespace GALMEZA.Forms
 				lisItemColl.Col = col;
 			}
 
-			// The table must contain an "id" column, as selection and highlighting also read it.
+			// The table must contain an "id" column, as selection and highlighting also read it. A
+			// binding of an earlier table is dropped first.
+			labItemId.DataBindings.Clear();
 			labItemId.DataBindings.Add(new Binding("Text", lisItemColl.DataSource, "id"));
 
 			// An empty table leaves nothing to pick, so both ways to confirm are removed.

@@ -1545,6 +1545,7 @@ namespace ISOTranslator
 					ShowModules();
 					lisModuleColl.SetRowSafe(index);
 				}
+				dlg.Dispose();
 			}
 		}
 
@@ -1556,7 +1557,7 @@ namespace ISOTranslator
 			// The row index is taken before the move so the cursor can follow the operation one
 			// row up when the call reports success.
 			int prevIndex = lisModuleColl.Row - 1;
-			bool res = m_Application.OperationMoveDown(GetCurrentOperationModul());
+			bool res = m_Application.OperationMoveUp(GetCurrentOperationModul());
 			if (res) {
 				ShowModules();
 				lisModuleColl.SetRowSafe(prevIndex);
@@ -1571,7 +1572,7 @@ namespace ISOTranslator
 			// The row index is taken before the move so the cursor can follow the operation one
 			// row down when the call reports success.
 			int nextIndex = lisModuleColl.Row + 1;
-			bool res = m_Application.OperationMoveUp(GetCurrentOperationModul());
+			bool res = m_Application.OperationMoveDown(GetCurrentOperationModul());
 			if (res) {
 				ShowModules();
 				lisModuleColl.SetRowSafe(nextIndex);
@@ -1712,6 +1713,7 @@ namespace ISOTranslator
 				Form dlg = GetDialogByOperation(clone, true);
 				if (dlg != null) {
 					result = dlg.ShowDialog();
+					dlg.Dispose();
 				}
 
 				// Add new and show changes.

@@ -583,14 +583,14 @@ namespace ISOTranslator
 			// Opens a separate dialog that is given none of this form's values.
 			frmMultiplicationFactorExponent frmM = new frmMultiplicationFactorExponent();
 			frmM.ShowDialog();
+			frmM.Dispose();
 		}
 
 		private void dataQualifier_Click(object sender, C1.Win.C1Command.ClickEventArgs e)
 		{
 			string dq = e.CallerLink.Command.UserData as string;
-			// A code is appended only while the text is shorter than MaxLength (30). The check is
-			// made before appending.
-			if(dq != null && texDataQualifiers.Value.ToString().Length < texDataQualifiers.MaxLength)
+			// A code is appended only while the text with it stays within MaxLength (30).
+			if(dq != null && texDataQualifiers.Value.ToString().Length + dq.Length <= texDataQualifiers.MaxLength)
 			{	
 				texDataQualifiers.Value += dq;
 				// Puts the caret after the appended code so typing continues at the end.

@@ -435,6 +435,7 @@ namespace ISOTranslator
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "frmOperationChangeDateTime";
+			this.Load += new System.EventHandler(this.frmOperationChangeDateTime_Load);
 			this.groupBox1.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.texSiteCode)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.texMeasurandCode)).EndInit();

@@ -142,9 +142,8 @@ namespace ISOTranslator
 				{
 					// File.CreateText replaces an existing file, which the dialog has already
 					// confirmed, and writes UTF-8.
-					StreamWriter sw = File.CreateText(m_FileName);
-					sw.Write(texProtocol.Text);
-					sw.Close();
+					using (StreamWriter sw = File.CreateText(m_FileName))
+						sw.Write(texProtocol.Text);
 				}
 				catch(Exception ex)
 				{

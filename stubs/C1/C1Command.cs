@@ -203,7 +203,12 @@ namespace C1.Win.C1Command
 			}
 		}
 
-		public void SetC1ContextMenu(Control control, C1ContextMenu menu) { control.ContextMenuStrip = menu.m_Strip; }
+		/// <summary>A text box's own Undo/Cut/Paste menu would come first under Mono, so it is taken off.</summary>
+		public void SetC1ContextMenu(Control control, C1ContextMenu menu)
+		{
+			control.ContextMenu = null;
+			control.ContextMenuStrip = menu.m_Strip;
+		}
 
 		void ISupportInitialize.BeginInit() { }
 		void ISupportInitialize.EndInit() { }

@@ -855,7 +855,7 @@ namespace C1.Win.C1FlexGrid
 			base.OnRowsRemoved(e);
 			if (m_Syncing) return;
 			for (int i = 0; i < e.RowCount && e.RowIndex + m_Rows.Fixed < m_Rows.Count; i++) m_Rows.m_List.RemoveAt(e.RowIndex + m_Rows.Fixed);
-			int have = base.Rows.Count - (AllowUserToAddRows ? 1 : 0);
+			int have = Math.Max(0, base.Rows.Count - (AllowUserToAddRows ? 1 : 0));
 			while (m_Rows.Count - m_Rows.Fixed > have) m_Rows.m_List.RemoveAt(m_Rows.Count - 1);
 		}
 

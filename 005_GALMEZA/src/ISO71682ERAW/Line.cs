@@ -61,10 +61,11 @@ namespace GALMEZA.ISO71682ERAW
 		public void SetValueToRecord(int index, string value)
 		{
 			// Align mode 0 cuts the text at the field start and appends the value, so any fields
-			// after this one are dropped from the line.
+			// after this one are dropped from the line. A shorter line is first padded with blanks
+			// up to the field start.
 			if (m_Records[index, 2] == 0)
 			{
-				m_Text = m_Text.Substring(0, m_Records[index, 0]) + value;
+				m_Text = m_Text.PadRight(m_Records[index, 0]).Substring(0, m_Records[index, 0]) + value;
 				// The line is then cut back to the end of this field, so an overlong value never
 				// spills past it.
 				if (m_Text.Length > m_Records[index, 0] + m_Records[index, 1])
@@ -81,14 +82,15 @@ namespace GALMEZA.ISO71682ERAW
 
 				if (index > 0)
 				{
-					// The text before the field is kept only when the field is not the first one.
-					start = m_Text.Substring(0, m_Records[index, 0]);
+					// The text before the field is kept only when the field is not the first one; a
+					// shorter line is padded with blanks up to the field start.
+					start = m_Text.PadRight(m_Records[index, 0]).Substring(0, m_Records[index, 0]);
 				}
 				// The text from the next field's start onward is kept, so later fields survive;
-				// for the last field nothing is kept after it.
+				// for the last field, or a line that ends before the next field, nothing is kept.
 				if (index < m_Records.GetLength(0) - 1)
 				{
-					stop = m_Text.Substring(m_Records[index + 1, 0]);
+					stop = m_Text.PadRight(m_Records[index + 1, 0]).Substring(m_Records[index + 1, 0]);
 				}
 				switch (m_Records[index, 2])
 				{
@@ -134,6 +136,7 @@ namespace GALMEZA.ISO71682ERAW
 			// missing field comes back shorter or empty.
 			if (startPosition + length > m_Text.Length)
 			{
+				startPosition = Math.Min(startPosition, m_Text.Length);
 				length = m_Text.Length - startPosition;
 			}
 			return m_Text.Substring(startPosition, length);

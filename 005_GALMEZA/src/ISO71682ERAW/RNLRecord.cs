@@ -5,7 +5,7 @@ namespace GALMEZA.ISO71682ERAW
 {
 	/// <summary>
 	/// Replacement Name List
-	/// Dlzka 100 (5 + 4 *5)
+	/// Dlzka 30 (6 * 5)
 	/// </summary>
 	public partial class RNLRecord: Line, IPersistency
 	{
@@ -13,7 +13,7 @@ namespace GALMEZA.ISO71682ERAW
 		/// Vytvori novy RNLRecord
 		/// </summary>
 		internal RNLRecord() :
-			base(5 * 5, 
+			base(6 * 5, 
 				// Position, Length, Align : (0 = left, 1 = left trim, 2 = right trim, 3 = none)
 				new int[6, 3] {{0 * 5, 5, 2}, // Record Code, 2
 							   {1 * 5, 5, 3}, // Replacement for "Data for", 3

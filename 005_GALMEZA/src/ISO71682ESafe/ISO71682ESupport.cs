@@ -153,9 +153,7 @@ namespace GALMEZA.ISO71682ESafe
 			XmlNodeList nodes = doc.SelectNodes("DataQualifiers/DataQualifier");
 			foreach (XmlNode node in nodes)
 			{
-				// The stored values are swapped: the dataQualifier attribute goes into the Value
-				// column and the value attribute into the DataQualifier column.
-				dataQualifierValues.Rows.Add(new object[] {node.Attributes["dataQualifier"].Value, node.Attributes["value"].Value});
+				dataQualifierValues.Rows.Add(new object[] {node.Attributes["value"].Value, node.Attributes["dataQualifier"].Value});
 			}
 			dataQualifierValues.EndInit();
 			return dataQualifierValues;
@@ -169,10 +167,9 @@ namespace GALMEZA.ISO71682ESafe
 		private static XmlDocument GetXMLFromResource(string resourcefileName)
 		{
 			Assembly thisExe = Assembly.GetExecutingAssembly();
-			// The stream is not closed after loading.
-			Stream file = thisExe.GetManifestResourceStream(resourcefileName);
 			XmlDocument xmlDocument = new XmlDocument();
-			xmlDocument.Load(file);
+			using (Stream file = thisExe.GetManifestResourceStream(resourcefileName))
+				xmlDocument.Load(file);
 			return xmlDocument;
 		}
 		/// <summary>
@@ -189,9 +186,9 @@ namespace GALMEZA.ISO71682ESafe
 			}
 			else
 			{
-				// This counts the digits before the decimal point; 355 gives 3 and 0.455 gives 0 +
-				// 1 = 1.
-				logd = Math.Floor(Math.Log10(Math.Abs(value))) + 1.0;
+				// This counts the digits before the decimal point; 355 gives 3, and below one the 0
+				// counts, so 0.455 gives 1.
+				logd = Math.Max(1.0, Math.Floor(Math.Log10(Math.Abs(value))) + 1.0);
 			}
 			// A negative value gets one more place for the sign; -355 gives 4.
 			return System.Convert.ToInt32(logd) + (value < 0 ? 1 : 0);        

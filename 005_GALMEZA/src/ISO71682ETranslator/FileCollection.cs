@@ -62,8 +62,8 @@ namespace GALMEZA.ISO71682ETranslator
         /// <param name="item"></param>
         public void Remove(FileItem item)
         {
-            // The item is found by its current name; the event handler set in Add is not removed
-            // here.
+            // The item is found by its current name; the event handler set in Add is removed.
+            item.OnTranslateStatusChanged -= new FileItem.TranslateStatusChangedCallBack(item_OnTranslateStatusChanged);
             m_ItemColl.Remove(item.SourceFileName);
         }
         /// <summary>
@@ -98,6 +98,8 @@ namespace GALMEZA.ISO71682ETranslator
         /// </summary>
         public void Clear()
         {
+            foreach (FileItem item in m_ItemColl.Values)
+                item.OnTranslateStatusChanged -= new FileItem.TranslateStatusChangedCallBack(item_OnTranslateStatusChanged);
             m_ItemColl.Clear();
         }
 		/// <summary>

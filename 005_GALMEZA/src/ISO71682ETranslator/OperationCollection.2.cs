@@ -81,9 +81,8 @@ namespace GALMEZA.ISO71682ETranslator
             // With no resolver, external DTDs and entities referenced by the chain file are not
             // fetched while it is read.
             file.XmlResolver = null;
-            FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read);
-            file.Load(fileStream);
-            fileStream.Close();
+            using (FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+                file.Load(fileStream);
             //převod
             Load(file.SelectSingleNode(nodeProject)); //převedení do kolekce
         }
@@ -104,9 +103,8 @@ namespace GALMEZA.ISO71682ETranslator
             file.LoadXml(string.Format(docProject, nodeProject));
             Save(file.DocumentElement);
             // FileMode.Create overwrites an existing file of the same name.
-            FileStream fileStream = new FileStream(fileName, FileMode.Create);
-            file.Save(fileStream);
-            fileStream.Close();
+            using (FileStream fileStream = new FileStream(fileName, FileMode.Create))
+                file.Save(fileStream);
         }
 
 
@@ -197,14 +195,14 @@ namespace GALMEZA.ISO71682ETranslator
 		{
 			//nelze porovnat objekty, které jsou vráceny funkcí GetEnumerator()
 			int itemIndex = m_ItemColl.IndexOf(item);
-			// With up true the item moves to the next higher index, and with false to the next
-			// lower one.
-			int newIndex = (up) ? itemIndex + 1 : itemIndex - 1;
+			// With up true the item moves to the next lower index (one row up), and with false to
+			// the next higher one.
+			int newIndex = (up) ? itemIndex - 1 : itemIndex + 1;
 
 			bool res = false;
-			// A move that would leave the list bounds does nothing and returns false, e.g. moving
-			// the last item with up true.
-			if (newIndex >= 0  &&  newIndex < m_ItemColl.Count)
+			// A move that would leave the list bounds, or of an item not in the list, does nothing
+			// and returns false, e.g. moving the first item with up true.
+			if (itemIndex >= 0  &&  newIndex >= 0  &&  newIndex < m_ItemColl.Count)
 			{
 				//odebrání
 				m_ItemColl.RemoveAt(itemIndex);
