@@ -152,10 +152,10 @@ namespace C2Extenders {
             if (e.KeyCode == Keys.Return)
             {
                 Control ctl = sender as Control;
-                Control nextControl = ctl.TopLevelControl;
+                Control topLevelControl = ctl.TopLevelControl;
                 // Enter moves focus to the next tab stop in the top-level form, wrapping around
                 // and entering nested containers.
-                nextControl.SelectNextControl(ctl, true, true, true, true);
+                topLevelControl.SelectNextControl(ctl, true, true, true, true);
                 return;
             }
         }

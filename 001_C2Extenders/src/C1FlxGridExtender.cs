@@ -380,11 +380,11 @@ namespace C2Extenders
 			try
 			{
 				string[] columnArr = columnOrder.Split(';');
-				int indx = 0;
+				int index = 0;
 				foreach (string columnName in columnArr)
 				{
-					flexGrid.Cols[columnName].Move(indx);
-					indx++;
+					flexGrid.Cols[columnName].Move(index);
+					index++;
 				}
 			}
 			catch
@@ -423,7 +423,7 @@ namespace C2Extenders
 			bool resultFlag = false;
 			// The match is a case-insensitive substring test, done by upper-casing both sides with
 			// the current culture.
-			string seamrchString = text.ToUpper();
+			string searchString = text.ToUpper();
 			int startRow = start ? flexGrid.Rows.Fixed : flexGrid.Row;
 			flexGrid.Cursor = Cursors.WaitCursor;
 			for (int row = startRow; row < flexGrid.Rows.Count; row++)
@@ -431,7 +431,7 @@ namespace C2Extenders
 				for (int col = beginCol; col <= endCol; col++)
 				{
 					string cellString = flexGrid.GetDataDisplay(row, col).ToUpper();
-					if (cellString.IndexOf(seamrchString) >= 0)
+					if (cellString.IndexOf(searchString) >= 0)
 					{
 						flexGrid.Row = row;
 						flexGrid.Col = col;
