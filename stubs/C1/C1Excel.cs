@@ -1,5 +1,5 @@
 // Stand-in for ComponentOne's C1XLBook (C1.C1Excel), written from this repository's callers only
-// (001_C2Extenders C1ExcelExtender). It is not ComponentOne's code. The book is kept in memory: sheets of
+// (C2Extenders C1ExcelExtender). It is not ComponentOne's code. The book is kept in memory: sheets of
 // cells with values and styles, and column widths. No caller saves a book, so no file format is written.
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
 // Stand-in for ComponentOne's C1Combo (C1.Win.C1List), written from this repository's callers only
-// (001_C2Extenders C1ComboExtender). It is not ComponentOne's code. The combo is a Windows Forms ComboBox
+// (C2Extenders C1ComboExtender). It is not ComponentOne's code. The combo is a Windows Forms ComboBox
 // over a list of objects: its columns name properties of the items, the drop-down draws the visible
 // columns side by side, and SelectedValue is the ValueMember property of the selected item.
 using System;
