@@ -296,21 +296,21 @@ namespace GALMEZA.Library
         if (m_TimePlan.Length == 0)
           return DateTime.MaxValue;
 
-        DateTime rigthNow = DateTime.Now;
+        DateTime rightNow = DateTime.Now;
         foreach (int minute in m_TimePlan) {
-          DateTime today = rigthNow.Date;
-          DateTime hour = today.AddHours(rigthNow.Hour);
+          DateTime today = rightNow.Date;
+          DateTime hour = today.AddHours(rightNow.Hour);
           DateTime nextTime = hour.AddMinutes(minute);
           // The plan is sorted, so the first minute still ahead in this hour is the nearest. The
           // current moment counts as "next".
-          if (nextTime >= rigthNow) {
+          if (nextTime >= rightNow) {
             return nextTime;
           }
         }
-        DateTime tomorrow = rigthNow.Date;
+        DateTime todayDate = rightNow.Date;
         // AddHours(Hour + 1) also rolls over past midnight. Example: plan {5}, now 23:30, gives
         // 00:05 on the next day.
-        return tomorrow.AddHours(rigthNow.Hour + 1).AddMinutes(m_TimePlan[0]);
+        return todayDate.AddHours(rightNow.Hour + 1).AddMinutes(m_TimePlan[0]);
       }
     }
 
@@ -381,12 +381,12 @@ namespace GALMEZA.Library
       }
       set {
         // Splits on ';', space and '/'. Example: "01/30; 40" gives the minutes 1, 30 and 40.
-        string[] sparatedString = value.Split(new char[] { ';', ' ', '/' });
-        System.Collections.ArrayList collection = new System.Collections.ArrayList(sparatedString.Length);
+        string[] separatedStrings = value.Split(new char[] { ';', ' ', '/' });
+        System.Collections.ArrayList collection = new System.Collections.ArrayList(separatedStrings.Length);
 
         int minute;
 
-        foreach (string s in sparatedString) {
+        foreach (string s in separatedStrings) {
           if (s.Trim().Length > 0) {
             try {
               // Entries that are not numbers are skipped silently, and so are values outside 0 to
@@ -404,9 +404,9 @@ namespace GALMEZA.Library
         // The plan is built and sorted aside, so a check running meanwhile sees the old or the
         // new plan, never a part-filled one.
         int[] timePlan = new int[collection.Count];
-        int i2 = 0;
-        foreach (int minText in collection) {
-          timePlan[i2++] = minText;
+        int i = 0;
+        foreach (int planMinute in collection) {
+          timePlan[i++] = planMinute;
         }
 
         // The ascending order is what NextTime depends on.

@@ -216,8 +216,8 @@ namespace GALMEZA.Library
     {
       // Location is the full path of the loaded file, and Path.GetDirectoryName strips the file
       // name from it.
-      string Cesta = Assembly.GetEntryAssembly().Location;
-      return Path.GetDirectoryName(Cesta);
+      string location = Assembly.GetEntryAssembly().Location;
+      return Path.GetDirectoryName(location);
     }
 
     /// <summary>

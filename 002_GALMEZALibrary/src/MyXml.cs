@@ -180,7 +180,7 @@ namespace GALMEZA.Library
       foreach (double d in value) {
         // The invariant culture keeps '.' as the decimal point, so ';' can be used as a separator
         // safely.
-        StringOfValue[i++] = ((double)d).ToString(NumberFormatInfo.InvariantInfo);
+        StringOfValue[i++] = d.ToString(NumberFormatInfo.InvariantInfo);
       }
       SetAttribute(nodeTarget, name, string.Join(";", StringOfValue));
     }
