@@ -76,8 +76,8 @@ namespace GALMEZA.GAG.GAGLibrary
             _Description = description;
             _DbModel = dbModel;
         }
-        internal GAGFunctionality(GAGFunctionality patterns)
-            : this(patterns.Id, patterns.Name, patterns.Description, patterns.DbModel)
+        internal GAGFunctionality(GAGFunctionality source)
+            : this(source.Id, source.Name, source.Description, source.DbModel)
         {
         }
         public bool IsNew { get { return _IsNew; } }
@@ -131,8 +131,8 @@ namespace GALMEZA.GAG.GAGLibrary
             : base(id, name, description, dbModel)
         {
         }
-        internal GAGRunFunctionality(GAGFunctionality patterns)
-            : base(patterns)
+        internal GAGRunFunctionality(GAGFunctionality source)
+            : base(source)
         {
         }
     }
@@ -143,8 +143,8 @@ namespace GALMEZA.GAG.GAGLibrary
         {
             // GetCustomAttributes with the base type also returns GAGRunFunctionality instances,
             // because the filter matches derived attribute types.
-            Attribute[] asa = Attribute.GetCustomAttributes(assembly, typeof(GAGFunctionality));
-            foreach (Attribute a in asa)
+            Attribute[] attributes = Attribute.GetCustomAttributes(assembly, typeof(GAGFunctionality));
+            foreach (Attribute a in attributes)
             {
                 GAGFunctionality f = (GAGFunctionality)a;
                 // Copies keep their concrete subtype so callers can still tell run functionalities
