@@ -45,7 +45,7 @@ namespace GALMEZA.Forms
 				{
 					// The designer value is a bare file name; it is prefixed with the help folder.
 					// If that lookup fails, the bare name is kept.
-					helpProvider1.HelpNamespace = MyAssembly.GetHelpPath() +"\\"+ helpProvider1.HelpNamespace; ;
+					helpProvider1.HelpNamespace = MyAssembly.GetHelpPath() +"\\"+ helpProvider1.HelpNamespace;
 				}
 			}
 			catch
@@ -55,19 +55,19 @@ namespace GALMEZA.Forms
 			// hledani obrazku About v prostredcich spustene aplikace
 			if (!this.DesignMode)
 			{
-				System.Reflection.Assembly ass = System.Reflection.Assembly.GetEntryAssembly();
+				System.Reflection.Assembly entryAssembly = System.Reflection.Assembly.GetEntryAssembly();
 				
 				// The first resource in the entry assembly whose name contains ".About." replaces
 				// the designer picture. The return then ends the constructor, so any later match
 				// is ignored.
-				foreach (string name in ass.GetManifestResourceNames())
+				foreach (string name in entryAssembly.GetManifestResourceNames())
 				{
 					if (name.IndexOf(".About.") >= 0 )
 					{
 						// The stream is left open because an image created by Image.FromStream
 						// needs its stream for as long as the image is used.
-						System.IO.Stream ms = ass.GetManifestResourceStream(name); 
-						this.picPicture.Image = Image.FromStream(ms); 
+						System.IO.Stream stream = entryAssembly.GetManifestResourceStream(name); 
+						this.picPicture.Image = Image.FromStream(stream); 
 						return;
 					}
 				}

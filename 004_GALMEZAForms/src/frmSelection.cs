@@ -37,12 +37,12 @@ namespace GALMEZA.Forms
 		/// <summary>
 		/// Rows must be loaded before the activated record can be found and highlighted.
 		/// </summary>
-		public frmSelection(string caption, DataTable dataSource, int acivatedId) : this()
+		public frmSelection(string caption, DataTable dataSource, int activatedId) : this()
 		{
 
 			this.Text = caption;
 
-			m_ActivateId = acivatedId;
+			m_ActivateId = activatedId;
 
 			ShowItemColl(dataSource);
 

@@ -199,7 +199,7 @@ namespace GALMEZA.Forms
 
 		#region Methods
 
-		#region ButonOkBehaviour
+		#region ButtonOkBehaviour
 
 		private bool m_ButtonOKEnable = true;
 		/// <summary>
