@@ -59,9 +59,9 @@ namespace GALMEZA.ISO71682ERAW
 		{
 			// Twelve values fit in one data line, so lines are only added and never removed;
 			// existing lines stay as they are.
-			int lineNumber = GetLineCount(dataNumber);
+			int lineCount = GetLineCount(dataNumber);
 			int count = 0; 
-			while (m_DataRecordColl.Count < lineNumber)
+			while (m_DataRecordColl.Count < lineCount)
 			{
 				Add();
 				count ++;
@@ -167,8 +167,8 @@ namespace GALMEZA.ISO71682ERAW
 			m_DataControlRecord.Load(stream, ref currentLine);
 			// The number of lines read is derived from the value count, so a file whose line count
 			// disagrees gets out of step with the following blocks.
-			int lineNumber = GetLineCount(m_DataControlRecord.DataNumber);
-			for (int index=1; index <= lineNumber; index++)
+			int lineCount = GetLineCount(m_DataControlRecord.DataNumber);
+			for (int index=1; index <= lineCount; index++)
 			{                
 				DataRecord data = new DataRecord();
 				data.Load(stream, ref currentLine);

@@ -124,7 +124,7 @@ namespace GALMEZA.ISO71682ERAW
 
         #endregion
 
-        #region IDataBlockPersistency Members
+        #region IPersistency Members
 
         public void Load(StreamReader stream, ref int currentLine)
         {

@@ -59,8 +59,7 @@ namespace GALMEZA.ISO71682ERAW
 			}
 			// The value is right-aligned in 5 places after the qualifier; "B" and 42 give "B
 			// 42".
-			string text = dataQualifier + val.Trim().PadLeft(5, ' ');
-			SetValueToRecord(index, text);
+			SetValueToRecord(index, dataQualifier + val.Trim().PadLeft(5, ' '));
 		}
 		/// <summary>
 		/// Nastavi value a dataQualifier do zadaneho indexu
@@ -158,7 +157,7 @@ namespace GALMEZA.ISO71682ERAW
 			get
 			{
 				// This counts only whole 6-character cells; a 70-character line gives 11.
-				return System.Convert.ToInt32(Math.Floor((double)(this.Text.Length / 6f)));
+				return System.Convert.ToInt32(Math.Floor(this.Text.Length / 6f));
 			}
 		}
 		/// <summary>

@@ -90,11 +90,11 @@ namespace GALMEZA.ISO71682ERAW
         {
             // A null measurandCode throws here. Blank or whitespace-only means no filter, so every
             // block is returned.
-            string paramMeasrandCode = measurandCode.Trim();
-            bool isFilterMeasurandCode = (paramMeasrandCode.Length > 0);
+            string paramMeasurandCode = measurandCode.Trim();
+            bool isFilterMeasurandCode = (paramMeasurandCode.Length > 0);
             ArrayList res = new ArrayList(10);
             foreach (DescriptionBlock item in m_DescriptionBlockColl)
-                if (!isFilterMeasurandCode || paramMeasrandCode == item.MeasurandRecord.MeasurandCode.Trim())
+                if (!isFilterMeasurandCode || paramMeasurandCode == item.MeasurandRecord.MeasurandCode.Trim())
                     res.Add(item);
             return (res);
         }

@@ -11,22 +11,22 @@ namespace GALMEZA.ISO71682ERAW
         /// Defaults to false. While it is false, Load consumes no line and Save writes nothing, so
         /// this record must be enabled before reading any file that contains it.
         /// </summary>
-        private bool _Enable;
+        private bool m_Enable;
 
         public bool Enable
         {
-            get { return _Enable; }
-            set { _Enable = value; }
+            get { return m_Enable; }
+            set { m_Enable = value; }
         }
 
         public override void Load(StreamReader stream, ref int currentLine)
         {
-            if (_Enable)
+            if (m_Enable)
                 base.Load(stream, ref currentLine);
         }
         public override void Save(StreamWriter stream)
         {
-            if (_Enable)
+            if (m_Enable)
                 base.Save(stream);
         }
     }

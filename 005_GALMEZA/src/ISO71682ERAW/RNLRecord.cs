@@ -24,7 +24,7 @@ namespace GALMEZA.ISO71682ERAW
 			)
 		{
 		}
-		#region Private members
+		#region Public members
 		/// <summary>
 		/// RecordCode = 88888
 		/// </summary>

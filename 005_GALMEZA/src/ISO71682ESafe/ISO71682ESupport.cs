@@ -179,19 +179,19 @@ namespace GALMEZA.ISO71682ESafe
 		/// <returns></returns>
 		public static int GetCountOfDigit(double value)
 		{
-			double logd;
+			double countOfDigit;
 			if (value == 0.0)
 			{
-				logd = 1.0;
+				countOfDigit = 1.0;
 			}
 			else
 			{
 				// This counts the digits before the decimal point; 355 gives 3, and below one the 0
 				// counts, so 0.455 gives 1.
-				logd = Math.Max(1.0, Math.Floor(Math.Log10(Math.Abs(value))) + 1.0);
+				countOfDigit = Math.Max(1.0, Math.Floor(Math.Log10(Math.Abs(value))) + 1.0);
 			}
 			// A negative value gets one more place for the sign; -355 gives 4.
-			return System.Convert.ToInt32(logd) + (value < 0 ? 1 : 0);        
+			return System.Convert.ToInt32(countOfDigit) + (value < 0 ? 1 : 0);        
 		}
 		/// <summary>
 		/// Vrati exponent vynasobneho faktora, aby value malo zadany maxCountOfDigit

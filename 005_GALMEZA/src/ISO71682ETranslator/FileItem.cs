@@ -170,9 +170,9 @@ namespace GALMEZA.ISO71682ETranslator
 		/// <summary>
 		/// Inicializuje TranslateStatus a Log
 		/// </summary>
-		public void ClearStatusAndLog(bool observation)
+		public void ClearStatusAndLog(bool raiseEvent)
 		{
-			if (observation)
+			if (raiseEvent)
 			{
 				TranslateStatus = TranslateStatusEnum.TranslateNone;
 			}
@@ -235,10 +235,10 @@ namespace GALMEZA.ISO71682ETranslator
 		{
 			if (obj is string)
 			{
-				string text = (string)obj;
+				string fileName = (string)obj;
 				// A string is compared ignoring case, matching the case-insensitive keys in the
 				// file collection.
-				return m_SourceFileName.ToUpper().CompareTo(text.ToUpper());
+				return m_SourceFileName.ToUpper().CompareTo(fileName.ToUpper());
 			}
 			else if (obj is FileItem)
 			{

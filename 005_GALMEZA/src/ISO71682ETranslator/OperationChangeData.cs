@@ -135,10 +135,10 @@ namespace GALMEZA.ISO71682ETranslator
             //------------------------------------------------------------------   
             if (m_NewMeasurandUnit.Length > 0 || m_NewMeasurandMethod.Length > 0)
             {
-                ArrayList Mcoll = fileItem.ISO71682ERAW.DescriptionGroup.
+                ArrayList descriptionBlockColl = fileItem.ISO71682ERAW.DescriptionGroup.
                     GetDescriptionBlockCollForMeasurandCode(m_MeasurandCode);
 
-                foreach(DescriptionBlock dBlock in Mcoll)
+                foreach(DescriptionBlock dBlock in descriptionBlockColl)
                 {
                     if (m_NewMeasurandMethod.Length > 0) 
                         dBlock.MeasurandRecord.MeasurmendMethod = m_NewMeasurandMethod;
@@ -150,10 +150,10 @@ namespace GALMEZA.ISO71682ETranslator
 
             // Every data block for the measurand code is processed, even when the formula is off,
             // so the exponent can change without any change in value.
-            ArrayList Dcoll = fileItem.ISO71682ERAW.DataGroup.
+            ArrayList dataBlockColl = fileItem.ISO71682ERAW.DataGroup.
                 GetDataBlockCollForMeasurandCode(m_MeasurandCode);
 
-            foreach(DataBlock dBlock in Dcoll)
+            foreach(DataBlock dBlock in dataBlockColl)
             {
                 // Captured before the exponent is overwritten below. Values must be read with the
                 // old exponent and written with the new one, or their magnitude would shift.
@@ -204,23 +204,23 @@ namespace GALMEZA.ISO71682ETranslator
                 foreach (DataRecord dRecord in dBlock)
                 {
                     string dataQualifier;
-                    bool hasUnknownMFE;
+                    bool isCorrect;
 
                     for(int i = 0; i < dRecord.Count; ++i)
                     {
                         dataQualifier = String.Empty;
-                        hasUnknownMFE = false;
+                        isCorrect = false;
 
-                        double value = dRecord.GetValue(i, out dataQualifier, out hasUnknownMFE, orgMultFactExp);
+                        double value = dRecord.GetValue(i, out dataQualifier, out isCorrect, orgMultFactExp);
 
                         // A value that fails the qualifier filter is left untouched. IndexOf also
                         // matches a qualifier made of several characters when it occurs as a
                         // substring.
                         if (m_DataQualifiers.Length == 0 || m_DataQualifiers.IndexOf(dataQualifier) >= 0)
                         {
-                            // Only values for which GetValue sets hasUnknownMFE are recalculated
+                            // Only values for which GetValue sets isCorrect are recalculated
                             // and written back; all others keep their stored form.
-                            if (hasUnknownMFE)
+                            if (isCorrect)
                             {
                                 double newValue = RecalculateValue(value);
 
@@ -234,7 +234,7 @@ namespace GALMEZA.ISO71682ETranslator
 
 
         /// <summary>
-        /// Returns the largest value that passes the qualifier and hasUnknownMFE filters, read with
+        /// Returns the largest value that passes the qualifier and isCorrect filters, read with
         /// the block's current exponent. Returns 0.0 when nothing qualifies, which then feeds Auto
         /// mode as if 0 were the maximum.
         /// </summary>
@@ -248,20 +248,20 @@ namespace GALMEZA.ISO71682ETranslator
             foreach (DataRecord dRecord in dataBlock)
             {
                 string dataQualifier;
-                bool hasUnknownMFE;
+                bool isCorrect;
 
                 for (int i = 0; i < dRecord.Count; ++i)
                 {
                     dataQualifier = String.Empty;
-                    hasUnknownMFE = false;
+                    isCorrect = false;
 
-                    double value = dRecord.GetValue(i, out dataQualifier, out hasUnknownMFE, multiplicationFactorExp);
+                    double value = dRecord.GetValue(i, out dataQualifier, out isCorrect, multiplicationFactorExp);
 
                     // The filter uses the field m_DataQualifiers, not the parameter, so both
                     // GetMaxValue and GetMinValue filter on the configured qualifiers.
                     if (m_DataQualifiers.Length == 0 || m_DataQualifiers.IndexOf(dataQualifier) >= 0)
                     {
-                        if (hasUnknownMFE)
+                        if (isCorrect)
                         {
                             // The first accepted value seeds the result, so a block of
                             // all-negative values does not report 0 as its maximum.
@@ -297,18 +297,18 @@ namespace GALMEZA.ISO71682ETranslator
             foreach (DataRecord dRecord in dataBlock)
             {
                 string dataQualifier;
-                bool hasUnknownMFE;
+                bool isCorrect;
 
                 for (int i = 0; i < dRecord.Count; ++i)
                 {
                     dataQualifier = String.Empty;
-                    hasUnknownMFE = false;
+                    isCorrect = false;
 
-                    double value = dRecord.GetValue(i, out dataQualifier, out hasUnknownMFE, multiplicationFactorExp);
+                    double value = dRecord.GetValue(i, out dataQualifier, out isCorrect, multiplicationFactorExp);
 
                     if (m_DataQualifiers.Length == 0 || m_DataQualifiers.IndexOf(dataQualifier) >= 0)
                     {
-                        if (hasUnknownMFE)
+                        if (isCorrect)
                         {
                             if (firstItem)
                             {

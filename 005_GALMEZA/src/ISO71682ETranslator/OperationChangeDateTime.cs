@@ -143,9 +143,9 @@ namespace GALMEZA.ISO71682ETranslator
             dataBlockColl = fileItem.ISO71682ERAW.DataGroup.GetDataBlockCollFor(m_MeasurandCode, m_SiteCode);
 
             // Nastaví a aktivuje masku.
-            string searchMaska = m_SearchMask.Replace("*", ".");
+            string searchPattern = m_SearchMask.Replace("*", ".");
             // A mask that is not a valid regex throws here, before any block is touched.
-            Regex searchRegex = new Regex(searchMaska);
+            Regex searchRegex = new Regex(searchPattern);
 
             // Zpracuje všechny bloky
             DataControlRecord dataControlRecord;
