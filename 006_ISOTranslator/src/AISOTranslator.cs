@@ -85,7 +85,7 @@ namespace ISOTranslator
         /// save, so it reports edits made since the last project save or load.
         /// </summary>
         private bool m_ModuleCollChanged = false;
-        public bool OperateCollChanged
+        public bool OperationCollChanged
         {
             get { return m_ModuleCollChanged; }
         }
@@ -150,12 +150,12 @@ namespace ISOTranslator
         /// Same as the parameterless run, but the list is handed to the translator as is; the file
         /// collection is still reset in full.
         /// </summary>
-        public void Operate(System.Collections.ArrayList arrayList)
+        public void Operate(System.Collections.ArrayList itemColl)
         {
             m_ISO71682ETranslator.FileCollection.ClearTranslateStatusAndLog();
             if (OnFileListChanged != null)
                 OnFileListChanged(this);
-            m_ISO71682ETranslator.Operate(arrayList);
+            m_ISO71682ETranslator.Operate(itemColl);
         }
 
         public GALMEZA.ISO71682ETranslator.OperationCollection OperationColl

@@ -1245,7 +1245,7 @@ namespace ISOTranslator
 			
 				OpenFileDialog dlg = new OpenFileDialog();
 				dlg.Title = "Otevřít projekt";
-				dlg.Filter = "ISO Translator Project (*.itp)|*.itp";
+				dlg.Filter = AISOTranslator.ProjectFilter;
 				dlg.RestoreDirectory = true;
 				dlg.ValidateNames = true;
 				dlg.CheckFileExists = true;
@@ -1278,7 +1278,7 @@ namespace ISOTranslator
 		{
 			SaveFileDialog dlg = new SaveFileDialog();
 			dlg.Title = "Uložit projekt";
-			dlg.Filter = "ISO Translator Project (*.itp)|*.itp";
+			dlg.Filter = AISOTranslator.ProjectFilter;
 			dlg.RestoreDirectory = true;
 			dlg.ValidateNames = true;
 			dlg.CheckPathExists = true;
@@ -1314,7 +1314,7 @@ namespace ISOTranslator
 		{
 			OpenFileDialog dlg = new OpenFileDialog();
 			dlg.Title = "Vybrat ISO soubory";
-			dlg.Filter = "Všechny soubory (*.*)|*.*";
+			dlg.Filter = AISOTranslator.AllFilter;
 			dlg.RestoreDirectory = true;
 			dlg.ValidateNames = true;
 			dlg.CheckFileExists = true;
@@ -1743,7 +1743,6 @@ namespace ISOTranslator
 				// Rows with an empty log are skipped. Each other selected row opens its own log
 				// window.
 				if (item != null && ! item.IsLogEmpty) {
-					string msg = item.LogString;
 					frmProtocol dlg = new frmProtocol(item.LogString);
 					dlg.Show();
 				}
@@ -1999,7 +1998,7 @@ namespace ISOTranslator
 			bool ret = true;
 			// The prompt appears only when the chain is non-empty and has unsaved changes.
 			// Otherwise the action proceeds.
-			if (m_Application.OperationCollCount > 0 && m_Application.OperateCollChanged) {
+			if (m_Application.OperationCollCount > 0 && m_Application.OperationCollChanged) {
 				DialogResult result = MessageBox.Show(this, 
 					string.Format("Nastavení modulů není uloženo!\r\nOperace '{0}' způsobí ztrátu nastavení modulů.\r\n\r\nUložit nastavení?", operation),
 					this.Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
@@ -2011,7 +2010,7 @@ namespace ISOTranslator
 						// Continue only if the save cleared the change flag. If the user cancels
 						// the save dialog, nothing is saved and the flag stays set, so the pending
 						// action is cancelled as well.
-						ret = ! m_Application.OperateCollChanged;
+						ret = ! m_Application.OperationCollChanged;
 						break;
 					case DialogResult.No:
 						ret = true;
@@ -2093,8 +2092,8 @@ namespace ISOTranslator
 		private void lisModuleColl_AfterRowColChange(object sender, C1.Win.C1FlexGrid.RangeEventArgs e)
 		{
 			// If command is not change, it is same row.
-			int newRow = e.OldRange.TopRow;
-			int oldRow = e.NewRange.TopRow;
+			int oldRow = e.OldRange.TopRow;
+			int newRow = e.NewRange.TopRow;
 			// Commands are refreshed only when the top row differs between the two ranges. Moving
 			// between columns of the same row does nothing.
 			if (newRow != oldRow) {
@@ -2109,8 +2108,8 @@ namespace ISOTranslator
 		private void lisFileColl_AfterRowColChange(object sender, C1.Win.C1FlexGrid.RangeEventArgs e)
 		{
 			// If command is not change, it is same row.
-			int newRow = e.OldRange.TopRow;
-			int oldRow = e.NewRange.TopRow;
+			int oldRow = e.OldRange.TopRow;
+			int newRow = e.NewRange.TopRow;
 			// Same rule as the operation list. Command state is row-based, so column changes are
 			// ignored.
 			if (newRow != oldRow) {

@@ -206,14 +206,14 @@ namespace ISOTranslator
 			/// </summary>
 			private void some_ValueChanged(object sender, System.EventArgs e)
 			{	// Is edit valid?
-				this.ValidatedCommentAndTimeStamp();
+				this.ValidateCommentAndTimeStamp();
 				// Enables buttons
 				this.butOK.Enabled = true;
 			}
 		#endregion
 
 		#region Validation methods
-			private void ValidatedCommentAndTimeStamp()
+			private void ValidateCommentAndTimeStamp()
 			{
 				// 52 leaves 20 of the field's 72 characters (texComment.MaxLength) for the
 				// timestamp, so a 53-character comment plus the stamp would exceed 72. This only

@@ -64,7 +64,7 @@ namespace ISOTranslator
 			texNewMultiplicationFactorExponent.PostValidation.AllowDbNull = false;
 			texNewMultiplicationFactorExponent.VisibleButtons = C1.Win.C1Input.DropDownControlButtonFlags.UpDown;
 			texNewMultiplicationFactorExponent.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-			texNewMultiplicationFactorExponent.FormatType = (C1.Win.C1Input.FormatTypeEnum)2;
+			texNewMultiplicationFactorExponent.FormatType = C1.Win.C1Input.FormatTypeEnum.CustomFormat;
 			texNewMultiplicationFactorExponent.ErrorInfo.ErrorMessageCaption = "Chybná hodnota";
 			texNewMultiplicationFactorExponent.NumericInputKeys = (C1.Win.C1Input.NumericInputKeyFlags)48;
 			texNewMultiplicationFactorExponent.DataType = typeof(int); 
@@ -78,7 +78,7 @@ namespace ISOTranslator
 			texConstant.PostValidation.AllowDbNull = false;
 			texConstant.VisibleButtons = C1.Win.C1Input.DropDownControlButtonFlags.DropDown;
 			texConstant.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-			texConstant.FormatType = (C1.Win.C1Input.FormatTypeEnum)3;
+			texConstant.FormatType = C1.Win.C1Input.FormatTypeEnum.GeneralNumber;
 			texConstant.ErrorInfo.ErrorMessageCaption = "Chybná hodnota";
 
 			texConstant.NumericInputKeys = (C1.Win.C1Input.NumericInputKeyFlags)255;
@@ -88,7 +88,7 @@ namespace ISOTranslator
 			texMultiplicand.PostValidation.AllowDbNull = false;
 			texMultiplicand.VisibleButtons = C1.Win.C1Input.DropDownControlButtonFlags.DropDown;
 			texMultiplicand.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-			texMultiplicand.FormatType = (C1.Win.C1Input.FormatTypeEnum)3;
+			texMultiplicand.FormatType = C1.Win.C1Input.FormatTypeEnum.GeneralNumber;
 			texMultiplicand.ErrorInfo.ErrorMessageCaption = "Chybná hodnota";
 
 			texMultiplicand.NumericInputKeys = (C1.Win.C1Input.NumericInputKeyFlags)255;

@@ -469,11 +469,11 @@ namespace ISOTranslator
 
 			// The new values are saved even when the matching checkbox is off, because a disabled
 			// box keeps its text.
-			m_Operation.NewYear = Convert.ToString(texYear.Text);
-			m_Operation.NewMonth = Convert.ToString(texMonth.Text);
-			m_Operation.NewDay = Convert.ToString(texDay.Text);
-			m_Operation.NewHour = Convert.ToString(texHour.Text);
-			m_Operation.NewMinute = Convert.ToString(texMinute.Text);
+			m_Operation.NewYear = texYear.Text;
+			m_Operation.NewMonth = texMonth.Text;
+			m_Operation.NewDay = texDay.Text;
+			m_Operation.NewHour = texHour.Text;
+			m_Operation.NewMinute = texMinute.Text;
 
             // If no radio button is checked, ChangeTarget keeps its previous value.
             if (radDataDuration.Checked) {

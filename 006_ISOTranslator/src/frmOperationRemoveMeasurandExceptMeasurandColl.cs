@@ -54,12 +54,12 @@ namespace ISOTranslator
 			lisMeasurandCodeColl.Styles.Focus.ForeColor = System.Drawing.SystemColors.HighlightText;
 			lisMeasurandCodeColl.Styles.EmptyArea.BackColor = System.Drawing.SystemColors.Window;
 			// Pro sloupce
-			C1.Win.C1FlexGrid.Column coLumn = lisMeasurandCodeColl.Cols[0];
-			coLumn.Width		= 10;
-			coLumn.DataType		= typeof(string);
+			C1.Win.C1FlexGrid.Column column = lisMeasurandCodeColl.Cols[0];
+			column.Width		= 10;
+			column.DataType		= typeof(string);
 			// The mask allows three characters per code, matching the three-character measurand
 			// field of frmOperationRemoveMeasurand.
-			coLumn.EditMask		= "&&&";
+			column.EditMask		= "&&&";
 		}
 		/// <summary>
 		/// Konstruktor třídy "frmOperationRemoveMeasurandExceptMeasurandColl".
