@@ -260,9 +260,9 @@ namespace ISOTranslatorRT
 		{
 			bool showLine = false;
 
-			foreach (string Parameter in parObligatoryParameters)
+			foreach (string parameter in parObligatoryParameters)
 			{
-				if (!commandLine.IsExistParameter(Parameter))
+				if (!commandLine.IsExistParameter(parameter))
 				{
 					if (!showLine)
 					{
@@ -271,7 +271,7 @@ namespace ISOTranslatorRT
 						Console.Write(" Chybějící parametr(y):");
 					}
 
-					Console.Write(" {0}", Parameter);
+					Console.Write(" {0}", parameter);
 				}
 			}
 
