@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests
 {
-	// 001 C2Extenders through the C1 stand-in: grid, combo and Excel book helpers.
+	// C2Extenders through the C1 stand-in: grid, combo and Excel book helpers.
 	public class C2ExtendersTests
 	{
 		class KeyGrid : C1FlexGrid

@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The jobs of GALMEZA.GAG.GAGLibrary (003): this test assembly declares GAG attributes and reads them.
+	/// The jobs of GALMEZA.GAG.GAGLibrary: this test assembly declares GAG attributes and reads them.
 	/// </summary>
 	public class GAGLibraryTests
 	{

@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The jobs of GALMEZA.Forms (004): selection dialog, service panel, RealPosition. Needs a display (xvfb-run).
+	/// The jobs of GALMEZA.Forms: selection dialog, service panel, RealPosition. Needs a display (xvfb-run).
 	/// </summary>
 	public class GALMEZAFormsTests
 	{

@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The jobs of GALMEZA.Library (002). Whatever reads Assembly.GetEntryAssembly() (assembly info, the
+	/// The jobs of GALMEZA.Library. Whatever reads Assembly.GetEntryAssembly() (assembly info, the
 	/// registry key, RecentStack.Save/Load) runs in GALMEZALibraryExample.exe, because in the xunit test
 	/// domain the entry assembly is null.
 	/// </summary>

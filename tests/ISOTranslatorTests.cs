@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The jobs of the ISOTranslator window (006) through Form1 and its dialogs. Needs a display (xvfb-run).
+	/// The jobs of the ISOTranslator window through Form1 and its dialogs. Needs a display (xvfb-run).
 	/// </summary>
 	public class ISOTranslatorTests : IDisposable
 	{

@@ -1,4 +1,4 @@
-// An assembly that declares its GAG compatibility and functionalities (003), reads them back and lists them.
+// An assembly that declares its GAG compatibility and functionalities, reads them back and lists them.
 // Start: mono GAGLibraryExample.exe [<db model> <db version>]
 using System;
 using System.Data;

@@ -1,4 +1,4 @@
-// Runs each job of GALMEZA.Library (002) once and prints what it gives.
+// Runs each job of GALMEZA.Library once and prints what it gives.
 // Start: mono GALMEZALibraryExample.exe [/p:<name>] [/web] ...  (any other item is reported as unknown)
 using System;
 using System.Drawing;

@@ -1,5 +1,5 @@
 // Stand-in for ComponentOne's C1Command (C1.Win.C1Command), written from this repository's callers only
-// (006 Form1 and frmOperationChangeData). It is not ComponentOne's code. Commands are shown on Windows
+// (ISOTranslator Form1 and frmOperationChangeData). It is not ComponentOne's code. Commands are shown on Windows
 // Forms' own bars: C1MainMenu is a MenuStrip, C1ToolBar a ToolStrip, C1ContextMenu a ContextMenuStrip.
 // Each link to a command becomes a ToolStrip item that follows the command's text, image, enabled state
 // and tool tip; a command's Shortcut works as a key on the C1CommandHolder's Owner form.

@@ -1,5 +1,5 @@
 // Stand-in for ComponentOne's C1FlexGrid (C1.Win.C1FlexGrid), written from this repository's callers
-// only (C2Extenders, 004 frmSelection, 006 Form1 and frmOperationRemoveMeasurandExceptMeasurandColl).
+// only (C2Extenders, GALMEZA.Forms frmSelection, ISOTranslator Form1 and frmOperationRemoveMeasurandExceptMeasurandColl).
 // It is not ComponentOne's code. The grid keeps its own rows and columns, counted as C1 counts them
 // (fixed rows and columns included; fixed row 0 holds the captions), and shows them on a Windows Forms
 // DataGridView: fixed row 0 is the column header, cell text, styles, images and "..." buttons are drawn

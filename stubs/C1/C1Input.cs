@@ -1,5 +1,5 @@
 // Stand-in for ComponentOne's C1TextBox and C1NumericEdit (C1.Win.C1Input), written from this
-// repository's callers only (006's operation dialogs). It is not ComponentOne's code. Both are Windows
+// repository's callers only (ISOTranslator's operation dialogs). It is not ComponentOne's code. Both are Windows
 // Forms TextBoxes: Value is the text (DBNull when empty and EmptyAsNull), NullText shows while the value
 // is empty and the box has no focus, an EditMask of '&' places keeps its other characters in the text
 // (and out of Value unless SaveLiterals). C1NumericEdit's Value is a number of DataType, formatted by
